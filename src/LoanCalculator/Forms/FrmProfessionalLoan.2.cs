@@ -1,0 +1,254 @@
+using LoanCalculator.Common;
+using LoanCalculator.Tool;
+using LoanCalculator.Core;
+using LoanCalculator.Core.Model;
+using LoanCalculator.Model;
+using LoanCalculator.UControl;
+using System;
+using System.Collections.Generic;
+using System.Windows.Forms;
+using Newtonsoft.Json;
+using LoanCalculator.Forms.Control;
+using LoanCalculator.Forms.BusinessApplication;
+using System.Linq;
+using System.Runtime;
+
+namespace LoanCalculator.Forms
+{
+    public partial class FrmProfessionalLoan : Form
+    {
+        // 从指定行开始按等额本息重新计算后续各期，最后一期单独结算
+        private static void RecalculateEqualInstallmentFrom(object listViewItem, object paymentInfo)
+        {
+            ListViewItem startItem = (ListViewItem)listViewItem;
+            MonthlyPaymentInfo startInfo = (MonthlyPaymentInfo)paymentInfo;
+            ListView listView = startItem.ListView;
+            ListViewItem lastItem = listView.Items[listView.Items.Count - 1];
+            MonthlyPaymentInfo lastInfo = lastItem.Tag as MonthlyPaymentInfo;
+            decimal? balance = null;
+            // Stops before the last row, which is settled on its own below. The list must not be
+            // empty, or reading the last item throws.
+            for (int i = startItem.Index; i < lastItem.Index; i++)
+            {
+                ListViewItem item = listView.Items[i];
+                MonthlyPaymentInfo info = item.Tag as MonthlyPaymentInfo;
+                if (!balance.HasValue)
+                {
+                    // Start from the balance owed before the start row's period: its principal
+                    // plus what was left after it. Only the first pass does this; later passes
+                    // carry the balance forward.
+                    balance = startInfo.Principal + startInfo.RemainingPrincipal;
+                }
+                int months = info.RemainingMonths;
+                decimal rate = info.Rate;
+                decimal monthlyRate = rate / 100 / 12;
+                // The payment is re-amortized each period from that row's own remaining months and
+                // rate, so a rate change takes effect from that row onward.
+                decimal payment = CalculateMonthlyPayment(balance.Value, months, rate);
+                // Example: a rate of 4.8 gives a monthly rate of 0.004, so a balance of 100000
+                // accrues 400 interest.
+                decimal interest = balance.Value * monthlyRate;
+                decimal principal = payment - interest;
+                balance = balance - principal;
+                info.MonthlyPayment = payment;
+                info.Principal = principal;
+                info.Interest = interest;
+                info.RemainingPrincipal = balance.Value;
+                UpdateListViewItem(item, info);
+            }
+            // The last row keeps its stored principal and pays it off with one month's interest,
+            // instead of using the formula payment.
+            lastInfo.Interest = lastInfo.Principal * (lastInfo.Rate / 100 / 12);
+            lastInfo.MonthlyPayment = lastInfo.Principal + lastInfo.Interest;
+            UpdateListViewItem(lastItem, lastInfo);
+        }
+
+        // 从指定行开始按等额本金重新计算后续各期的利息和月供
+        private static void RecalculateEqualPrincipalFrom(object listViewItem)
+        {
+            ListViewItem startItem = (ListViewItem)listViewItem;
+            for (int i = startItem.Index; i < startItem.ListView.Items.Count; i++)
+            {
+                ListViewItem item = startItem.ListView.Items[i];
+                MonthlyPaymentInfo info = item.Tag as MonthlyPaymentInfo;
+                // Principal plus remaining principal is the balance before this period. The
+                // principal stays fixed, and only interest and payment follow the row's rate.
+                decimal balance = info.Principal + info.RemainingPrincipal;
+                decimal rate = info.Rate;
+                decimal monthlyRate = rate / 100 / 12;
+                // Example: a balance of 60000 at 6 percent (monthly 0.005) gives 300 interest. A
+                // principal of 500 makes the payment 800.
+                decimal interest = balance * monthlyRate;
+                decimal payment = info.Principal + interest;
+                info.MonthlyPayment = payment;
+                info.Interest = interest;
+                UpdateListViewItem(item, info);
+            }
+        }
+
+        private void ItemFirst_Click(object sender, EventArgs e)
+        {
+            // Invoke runs the action synchronously on the UI thread, which is already the calling
+            // thread for a click handler.
+            Invoke(new Action(RunFirstAction));
+        }
+
+        private void ItemSecond_Click(object sender, EventArgs e)
+        {
+            Invoke(new Action(RunSecondAction));
+        }
+
+        // 按行号重新编号各期序号
+        public static void updateLoanIndexes(ListView listView)
+        {
+            foreach (ListViewItem item in listView.Items)
+            {
+                // Every row's Tag must be a MonthlyPaymentInfo, or the next line throws.
+                MonthlyPaymentInfo paymentInfo = item.Tag as MonthlyPaymentInfo;
+
+                // Period numbers are 1-based and follow the current row order.
+                paymentInfo.Index = item.Index + 1;
+
+                UpdateListViewItem(item, paymentInfo);
+            }
+        }
+
+        // 锁定 ListView 中所有行
+        public static void LockListViewItems(ListView listView)
+        {
+            for (int i = 0; i < listView.Items.Count; i++)
+            {
+                ListViewItem item = listView.Items[i];
+                MonthlyPaymentInfo paymentInfo = item.Tag as MonthlyPaymentInfo;
+
+                paymentInfo.IsLocked = true;
+
+                UpdateListViewItem(item, paymentInfo);
+            }
+        }
+
+        private void ItemThird_Click(object sender, EventArgs e)
+        {
+            Invoke(new Action(RunThirdAction));
+        }
+
+        // 计算整个支付期间的总利息
+        public static decimal calculateTotalInterest(ListView listView)
+        {
+            decimal totalInterest = 0;
+            foreach (ListViewItem item in listView.Items)
+            {
+                MonthlyPaymentInfo paymentInfo = item.Tag as MonthlyPaymentInfo;
+                totalInterest += paymentInfo.Interest;
+            }
+            return totalInterest;
+        }
+
+        /// <summary>
+        /// 将利率、备注从ListView提取成字典
+        /// </summary>
+        private static Dictionary<DateTime, decimal> ExtractRatesFromListView(object listView)
+        {
+            var rates = new Dictionary<DateTime, decimal>();
+            foreach (ListViewItem item in ((ListView)listView).Items)
+            {
+                var paymentInfo = item.Tag as MonthlyPaymentInfo;
+                // The key drops the day so that rows match by month. Two rows in the same month
+                // make Add throw.
+                var paymentDate = new DateTime(paymentInfo.Date.Year, paymentInfo.Date.Month, 1); // 使用年月作为键
+                rates.Add(paymentDate, paymentInfo.Rate);
+            }
+            return rates;
+        }
+        private static Dictionary<DateTime, string> ExtractRemarksFromListView(object listView)
+        {
+            var remarks = new Dictionary<DateTime, string>();
+            foreach (ListViewItem item in ((ListView)listView).Items)
+            {
+                var paymentInfo = item.Tag as MonthlyPaymentInfo;
+                var paymentDate = new DateTime(paymentInfo.Date.Year, paymentInfo.Date.Month, 1); // 使用年月作为键
+                remarks.Add(paymentDate, paymentInfo.Remarks);
+            }
+            return remarks;
+        }
+        private static void ApplyRemarksForListView(object listView, Dictionary<DateTime, string> remarks)
+        {
+            foreach (ListViewItem item in ((ListView)listView).Items)
+            {
+                var paymentInfo = item.Tag as MonthlyPaymentInfo;
+                var paymentDate = new DateTime(paymentInfo.Date.Year, paymentInfo.Date.Month, 1); // 使用年月作为键
+                // Rows whose month has no entry keep their existing remarks.
+                if (remarks.ContainsKey(paymentDate))
+                {
+                    paymentInfo.Remarks = remarks[paymentDate];
+                    UpdateListViewItem(item, paymentInfo);
+                }
+            }
+        }
+
+        private void ItemFourth_Click(object sender, EventArgs e)
+        {
+            Invoke(new Action(RunFourthAction));
+        }
+
+        // 在菜单中显示当前贷款配置的摘要
+        private void UpdateConfigNameMenu()
+        {
+            LoanConfiginfo config = Tag as LoanConfiginfo;
+            // Without a loan config on the form, the summary item is hidden and its text cleared.
+            if (config == null)
+            {
+                e93iHlC6A4.Visible = false;
+                jsbihI91r5.Text = "";
+                return;
+            }
+
+            LoanDetail detail = LoanHelper.GetLoanDetail(config.LoanAmount, config.LoanYears, config.Rate, config.RepaymentType);
+            e93iHlC6A4.Visible = true;
+            // Repayment type 1 adds the first-month payment and the monthly decrease to the
+            // summary. Other types show only the totals.
+            if (config.RepaymentType == 1)
+            {
+                jsbihI91r5.Text = string.Concat(new string[]
+                {
+                    "",
+                    config.LoanAmount.ToString("").Trim(),
+                    "",
+                    config.Name,
+                    "",
+                    Convert.ToString(config.LoanYears),
+                    "",
+                    Convert.ToString(config.RepaymentType),
+                    "",
+                    Convert.ToString(detail.TotalPayment),
+                    "",
+                    Convert.ToString(detail.FirstMonthPayment),
+                    "",
+                    Convert.ToString(detail.MonthlyDecrease),
+                    "",
+                    Convert.ToString(detail.TotalInterest),
+                    ""
+                });
+            }
+            else
+            {
+                jsbihI91r5.Text = string.Concat(new string[]
+                {
+                    "",
+                    config.LoanAmount.ToString("").Trim(),
+                    "",
+                    config.Name,
+                    "",
+                    Convert.ToString(config.LoanYears),
+                    "",
+                    Convert.ToString(config.RepaymentType),
+                    "",
+                    Convert.ToString(detail.TotalPayment),
+                    "",
+                    Convert.ToString(detail.TotalInterest),
+                    ""
+                });
+            }
+        }
+    }
+}

@@ -1,0 +1,114 @@
+using LoanCalculator.Core.Model;
+using LoanCalculator.Model;
+using System;
+using System.IO;
+using System.Text;
+using System.Windows.Forms;
+using LoanCalculator.Utils;
+
+namespace LoanCalculator.Forms
+{
+    /// <summary>
+    /// 专业贷款计算器窗体
+    /// </summary>
+    public partial class FrmProfessionalLoan : Form
+    {
+        /// <summary>
+        /// 删除最新的方案记录,并加载上一条方案
+        /// </summary>
+        private void LoadPreviousScheme()
+        {
+            var files = Directory.GetFiles(_funcsPath, "*.json", SearchOption.TopDirectoryOnly);
+            // Every .json file in this folder must be named by an integer only; any other name
+            // makes Convert.ToInt32 throw.
+            int maxIndex = 1;
+            foreach (var item in files)
+            {
+                int index = Convert.ToInt32(Path.GetFileNameWithoutExtension(item));
+                if (maxIndex < index)
+                    maxIndex = index;
+            }
+            // Scheme 1 is the floor and is never deleted, so with only 1.json, or no files at all,
+            // there is nothing to step back to.
+            if (maxIndex == 1)
+            {
+                MessageBox.Show("没有可返回的记录", "提示", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                return;
+            }
+            this.Refresh();
+            var json = (string)Path.Combine(_funcsPath, maxIndex.ToString() + ".json");
+            File.Delete(json);
+            // Rescan after the delete. For example, with 1, 2 and 3 present, 3.json is removed and
+            // 2.json is loaded.
+            files = Directory.GetFiles(_funcsPath, "*.json", SearchOption.TopDirectoryOnly);
+            maxIndex = 1;
+            foreach (var item in files)
+            {
+                int index = Convert.ToInt32(Path.GetFileNameWithoutExtension(item));
+                if (maxIndex < index)
+                    maxIndex = index;
+            }
+            json = (string)Path.Combine(_funcsPath, maxIndex.ToString() + ".json");
+            // If 1.json is missing, the list keeps its current rows.
+            if (File.Exists(json))
+            {
+                var txtInfo = File.ReadAllText(json, Encoding.UTF8);
+                var info = Newtonsoft.Json.JsonConvert.DeserializeObject<CustomParameters>(txtInfo);
+                this.Tag = info.LoanConfig;
+                this.iwaiq8YLbD.Items.Clear();
+                foreach (MonthlyPaymentInfo payment in info.MonthlyPayments)
+                {
+                    Common.AddToListView(payment, this.iwaiq8YLbD);
+                }
+            }
+            // Reselect the earlier row only while it is still within the reloaded list.
+            if (_lastSelectedIndex.HasValue && this.iwaiq8YLbD.Items.Count > _lastSelectedIndex.Value)
+            {
+                this.iwaiq8YLbD.Items[_lastSelectedIndex.Value].Selected = true;
+                this.iwaiq8YLbD.Items[_lastSelectedIndex.Value].EnsureVisible();
+            }
+            UpdateTotals();
+            Common.ShowTotal(this.iwaiq8YLbD, this.Fxpiv5t0fJ);
+        }
+
+        /// <summary>
+        /// 编辑备注
+        /// </summary>
+        private void EditRemarks()
+        {
+            EnsureSelection();
+            // The first selected row's remark fills the dialog, but the result is applied to every
+            // selected row.
+            MonthlyPaymentInfo info = this.iwaiq8YLbD.SelectedItems[0].Tag as MonthlyPaymentInfo;
+            FrmSetRemarks fr = new FrmSetRemarks(info.Remarks);
+            if (fr.ShowDialog() != System.Windows.Forms.DialogResult.OK)
+                return;
+            this.Refresh();
+            foreach (ListViewItem item in this.iwaiq8YLbD.SelectedItems)
+            {
+                info = item.Tag as MonthlyPaymentInfo;
+                info.Remarks = fr.Remarks;
+                item.Tag = info;
+            }
+            RefreshList(null);
+        }
+
+        /// <summary>
+        /// 导出为Excel
+        /// </summary>
+        private void ExportExcel()
+        {
+            PrepareExport();
+            System.Windows.Forms.SaveFileDialog saveFileDialog = new System.Windows.Forms.SaveFileDialog();
+            saveFileDialog.FileName = "还款明细表";
+            saveFileDialog.Filter = "Excel文档(*.xlsx)|*.xlsx";
+            if (saveFileDialog.ShowDialog() != System.Windows.Forms.DialogResult.OK)
+                return;
+            this.Refresh();
+            // Tag holds the loan settings that LoadPreviousScheme also restores.
+            LoanConfiginfo info = this.Tag as LoanConfiginfo;
+            var detailInfo = new LoanDetail(info.DealName, info.CustomName, info.Card, info.LoanTime);
+            detailInfo.Save(this.iwaiq8YLbD, saveFileDialog.FileName);
+        }
+    }
+}

@@ -1,0 +1,56 @@
+using System;
+using System.Text.RegularExpressions;
+
+namespace LoanCalculator.Model
+{
+    /// <summary>
+    /// 更新内容
+    /// </summary>
+    public class UpdateInfo
+    {
+        /// <summary>
+        /// 是否强制更新
+        /// </summary>
+        public bool Enforced { get; set; }
+        /// <summary>
+        /// 标题
+        /// </summary>
+        public string Caption { get; set; }
+        /// <summary>
+        /// 更新内容
+        /// </summary>
+        public string Message { get; set; }
+        /// <summary>
+        /// 下载地址
+        /// </summary>
+        public string Url { get; set; }
+
+        public static UpdateInfo Parse(string josn)
+        {
+            UpdateInfo ui = new UpdateInfo();
+            // Enforced becomes true only when the captured text is "true" in any letter case. A
+            // missing or different value leaves it false.
+            var enforcedString = ParUtoexPQ(josn, "\"enforced\":(.+?),");
+            var isEnforced = (enforcedString.ToLower() == "true") ? true : false;
+            ui.Enforced = isEnforced;
+            // The patterns expect compact JSON: caption and message followed by a comma, and url
+            // last before the closing brace.
+            ui.Caption = ParUtoexPQ(josn, "\"caption\":\"(.+?)\",");
+            ui.Message = ParUtoexPQ(josn, "\"message\":\"(.+?)\",");
+            ui.Url = ParUtoexPQ(josn, "\"url\":\"(.+?)\"}");
+            return ui;
+        }
+
+        private static string ParUtoexPQ(string node, string regular)
+        {
+            Regex rg = default(Regex);
+            Match m = default(Match);
+            string s = default(string);
+            rg = new Regex(regular);
+            m = rg.Match(node);
+            // A failed match yields an empty string, not null.
+            s = m.Groups["sne"].Value.Trim();
+            return s;
+        }
+    }
+}
