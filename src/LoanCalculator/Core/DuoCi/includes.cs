@@ -1,5 +1,4 @@
 using System;
-using LoanCalculator.Core.CailiaoYouhui;
 using System.Collections.Generic;
 
 namespace LoanCalculator.Core.DuoCi

@@ -1,4 +1,5 @@
 using System;
+using LoanCalculator.Core.DuoCi;
 using LoanCalculator.Core.Process;
 
 namespace LoanCalculator.Core.Model
@@ -63,6 +64,6 @@ namespace LoanCalculator.Core.Model
         /// <summary>
         /// 提前还款配置记录
         /// </summary>
-        public PrepayDetail PrepayDetail { get; set; }
+        public TiQianInfo PrepayDetail { get; set; }
     }
 }
