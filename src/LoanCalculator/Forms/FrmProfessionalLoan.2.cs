@@ -1,15 +1,10 @@
-using LoanCalculator.Common;
-using LoanCalculator.Tool;
 using LoanCalculator.Core;
 using LoanCalculator.Core.Model;
 using LoanCalculator.Model;
-using LoanCalculator.UControl;
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using Newtonsoft.Json;
-using LoanCalculator.Forms.Control;
-using LoanCalculator.Forms.BusinessApplication;
 using System.Linq;
 using System.Runtime;
 
@@ -37,30 +32,31 @@ namespace LoanCalculator.Forms
                     // Start from the balance owed before the start row's period: its principal
                     // plus what was left after it. Only the first pass does this; later passes
                     // carry the balance forward.
-                    balance = startInfo.Principal + startInfo.RemainingPrincipal;
+                    balance = startInfo.Capital + startInfo.RemainCapital;
                 }
-                int months = info.RemainingMonths;
+                // The row's own month counts too, as in the method switch.
+                int months = info.RemainMonths + 1;
                 decimal rate = info.Rate;
                 decimal monthlyRate = rate / 100 / 12;
                 // The payment is re-amortized each period from that row's own remaining months and
                 // rate, so a rate change takes effect from that row onward.
-                decimal payment = CalculateMonthlyPayment(balance.Value, months, rate);
+                decimal payment = GetPayment(balance.Value, months, rate);
                 // Example: a rate of 4.8 gives a monthly rate of 0.004, so a balance of 100000
                 // accrues 400 interest.
                 decimal interest = balance.Value * monthlyRate;
                 decimal principal = payment - interest;
                 balance = balance - principal;
-                info.MonthlyPayment = payment;
-                info.Principal = principal;
+                info.Payment = payment;
+                info.Capital = principal;
                 info.Interest = interest;
-                info.RemainingPrincipal = balance.Value;
-                UpdateListViewItem(item, info);
+                info.RemainCapital = balance.Value;
+                SetLVItem(item, info);
             }
             // The last row keeps its stored principal and pays it off with one month's interest,
             // instead of using the formula payment.
-            lastInfo.Interest = lastInfo.Principal * (lastInfo.Rate / 100 / 12);
-            lastInfo.MonthlyPayment = lastInfo.Principal + lastInfo.Interest;
-            UpdateListViewItem(lastItem, lastInfo);
+            lastInfo.Interest = lastInfo.Capital * (lastInfo.Rate / 100 / 12);
+            lastInfo.Payment = lastInfo.Capital + lastInfo.Interest;
+            SetLVItem(lastItem, lastInfo);
         }
 
         // 从指定行开始按等额本金重新计算后续各期的利息和月供
@@ -73,16 +69,16 @@ namespace LoanCalculator.Forms
                 MonthlyPaymentInfo info = item.Tag as MonthlyPaymentInfo;
                 // Principal plus remaining principal is the balance before this period. The
                 // principal stays fixed, and only interest and payment follow the row's rate.
-                decimal balance = info.Principal + info.RemainingPrincipal;
+                decimal balance = info.Capital + info.RemainCapital;
                 decimal rate = info.Rate;
                 decimal monthlyRate = rate / 100 / 12;
                 // Example: a balance of 60000 at 6 percent (monthly 0.005) gives 300 interest. A
                 // principal of 500 makes the payment 800.
                 decimal interest = balance * monthlyRate;
-                decimal payment = info.Principal + interest;
-                info.MonthlyPayment = payment;
+                decimal payment = info.Capital + interest;
+                info.Payment = payment;
                 info.Interest = interest;
-                UpdateListViewItem(item, info);
+                SetLVItem(item, info);
             }
         }
 
@@ -90,12 +86,12 @@ namespace LoanCalculator.Forms
         {
             // Invoke runs the action synchronously on the UI thread, which is already the calling
             // thread for a click handler.
-            Invoke(new Action(RunFirstAction));
+            Invoke(new Action(() => Utils.Common.ExecuteAction(this, SetPrepay)));
         }
 
         private void ItemSecond_Click(object sender, EventArgs e)
         {
-            Invoke(new Action(RunSecondAction));
+            Invoke(new Action(() => Utils.Common.ExecuteAction(this, PbvGgJGGgq)));
         }
 
         // 按行号重新编号各期序号
@@ -109,7 +105,7 @@ namespace LoanCalculator.Forms
                 // Period numbers are 1-based and follow the current row order.
                 paymentInfo.Index = item.Index + 1;
 
-                UpdateListViewItem(item, paymentInfo);
+                SetLVItem(item, paymentInfo);
             }
         }
 
@@ -121,15 +117,15 @@ namespace LoanCalculator.Forms
                 ListViewItem item = listView.Items[i];
                 MonthlyPaymentInfo paymentInfo = item.Tag as MonthlyPaymentInfo;
 
-                paymentInfo.IsLocked = true;
+                paymentInfo.Locked = true;
 
-                UpdateListViewItem(item, paymentInfo);
+                SetLVItem(item, paymentInfo);
             }
         }
 
         private void ItemThird_Click(object sender, EventArgs e)
         {
-            Invoke(new Action(RunThirdAction));
+            Invoke(new Action(() => Utils.Common.ExecuteAction(this, ResetLoanRate)));
         }
 
         // 计算整个支付期间的总利息
@@ -181,14 +177,14 @@ namespace LoanCalculator.Forms
                 if (remarks.ContainsKey(paymentDate))
                 {
                     paymentInfo.Remarks = remarks[paymentDate];
-                    UpdateListViewItem(item, paymentInfo);
+                    SetLVItem(item, paymentInfo);
                 }
             }
         }
 
         private void ItemFourth_Click(object sender, EventArgs e)
         {
-            Invoke(new Action(RunFourthAction));
+            Invoke(new Action(() => Utils.Common.ExecuteAction(this, EditRemarks)));
         }
 
         // 在菜单中显示当前贷款配置的摘要
@@ -198,54 +194,50 @@ namespace LoanCalculator.Forms
             // Without a loan config on the form, the summary item is hidden and its text cleared.
             if (config == null)
             {
-                e93iHlC6A4.Visible = false;
-                jsbihI91r5.Text = "";
+                menuStrip1.Visible = false;
+                toolStripMenuItem3.Text = "";
                 return;
             }
 
-            LoanDetail detail = LoanHelper.GetLoanDetail(config.LoanAmount, config.LoanYears, config.Rate, config.RepaymentType);
-            e93iHlC6A4.Visible = true;
+            LoanDetail detail = LoanCalculator.Core.Calculates.LoanLord.GetLoanDetail(config.Loan, config.MonthCount, config.Rate, config.RepayMethod);
+            menuStrip1.Visible = true;
             // Repayment type 1 adds the first-month payment and the monthly decrease to the
             // summary. Other types show only the totals.
-            if (config.RepaymentType == 1)
+            if (config.RepayMethod == 1)
             {
-                jsbihI91r5.Text = string.Concat(new string[]
+                toolStripMenuItem3.Text = string.Concat(new string[]
                 {
                     "",
-                    config.LoanAmount.ToString("").Trim(),
+                    config.Loan.ToString("").Trim(),
                     "",
-                    config.Name,
+                    Convert.ToString(config.MonthCount),
                     "",
-                    Convert.ToString(config.LoanYears),
+                    Convert.ToString(config.RepayMethod),
                     "",
-                    Convert.ToString(config.RepaymentType),
+                    Convert.ToString(detail.Total),
                     "",
-                    Convert.ToString(detail.TotalPayment),
+                    Convert.ToString(detail.FirstMonth),
                     "",
-                    Convert.ToString(detail.FirstMonthPayment),
+                    Convert.ToString(detail.Reduce),
                     "",
-                    Convert.ToString(detail.MonthlyDecrease),
-                    "",
-                    Convert.ToString(detail.TotalInterest),
+                    Convert.ToString(detail.Interest),
                     ""
                 });
             }
             else
             {
-                jsbihI91r5.Text = string.Concat(new string[]
+                toolStripMenuItem3.Text = string.Concat(new string[]
                 {
                     "",
-                    config.LoanAmount.ToString("").Trim(),
+                    config.Loan.ToString("").Trim(),
                     "",
-                    config.Name,
+                    Convert.ToString(config.MonthCount),
                     "",
-                    Convert.ToString(config.LoanYears),
+                    Convert.ToString(config.RepayMethod),
                     "",
-                    Convert.ToString(config.RepaymentType),
+                    Convert.ToString(detail.Total),
                     "",
-                    Convert.ToString(detail.TotalPayment),
-                    "",
-                    Convert.ToString(detail.TotalInterest),
+                    Convert.ToString(detail.Interest),
                     ""
                 });
             }

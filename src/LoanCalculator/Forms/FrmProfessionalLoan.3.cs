@@ -1,11 +1,8 @@
-using LoanCalculator.Common;
 using LoanCalculator.Core.Calculates;
-using LoanCalculator.Core.Common;
-using LoanCalculator.Core.Manager;
 using LoanCalculator.Core.Model;
 using LoanCalculator.ExcelLord;
-using LoanCalculator.Manager;
 using LoanCalculator.Model;
+using LoanCalculator.Utils;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
@@ -31,11 +28,11 @@ namespace LoanCalculator.Forms
             #region 计算结果
 
             var lr1 = LoanLord.GetLoanMonthlyDetails(
-                loanConfiginfo.loanAmount,
-                loanConfiginfo.loanMonth,
-                loanConfiginfo.paymentType,
-                loanConfiginfo.loanRate,
-                loanConfiginfo.loanDate);
+                loanConfiginfo.Loan,
+                loanConfiginfo.MonthCount,
+                loanConfiginfo.Rate,
+                loanConfiginfo.RepayMethod,
+                loanConfiginfo.Date);
 
             #endregion
 
@@ -45,26 +42,25 @@ namespace LoanCalculator.Forms
             foreach (var item in lr1)
             {
                 MonthlyPaymentInfo monthlyPaymentInfo = new MonthlyPaymentInfo();
-                monthlyPaymentInfo.SerialNum = item.SerialNum;
-                monthlyPaymentInfo.BeginDate = item.BeginDate;
-                monthlyPaymentInfo.EndDate = item.EndDate;
-                monthlyPaymentInfo.BeginCapital = item.BeginCapital;
+                monthlyPaymentInfo.Index = item.Index;
+                monthlyPaymentInfo.Date = item.Date;
                 monthlyPaymentInfo.Capital = item.Capital;
                 monthlyPaymentInfo.Interest = item.Interest;
-                monthlyPaymentInfo.EndCapital = item.EndCapital;
-                monthlyPaymentInfo.RepayAmount = item.RepayAmount;
-                monthlyPaymentInfo.PaymentType = loanConfiginfo.paymentType;
-                monthlyPaymentInfo.LoanRate = loanConfiginfo.loanRate;
+                monthlyPaymentInfo.RemainCapital = item.RemainCapital;
+                monthlyPaymentInfo.Payment = item.Payment;
+                monthlyPaymentInfo.RemainMonths = item.RemainMonths;
+                monthlyPaymentInfo.RepayMethod = loanConfiginfo.RepayMethod;
+                monthlyPaymentInfo.Rate = loanConfiginfo.Rate;
                 // Freshly calculated rows count as unadjusted, so they are drawn in the full
                 // colours.
-                monthlyPaymentInfo.IsAdjusted = false;
+                monthlyPaymentInfo.Locked = false;
                 infos.Add(monthlyPaymentInfo);
             }
             // The list is cleared so a recalculation replaces the rows rather than appending to
             // them.
-            iwaiq8YLbD.Items.Clear();
+            lvMonths.Items.Clear();
             foreach (var it_m in infos)
-                AddLVItem(it_m, iwaiq8YLbD);
+                AddLVItem(it_m, lvMonths);
 
             #endregion
         }
@@ -125,26 +121,26 @@ namespace LoanCalculator.Forms
 
         private void SaveFuncs(string path = null)
         {
-            // Picks the lowest N whose N\FuncName.txt is absent. With 1 and 3 present, 2 is
-            // chosen, so gaps are reused.
+            // Picks the lowest N whose N.json is absent. With 1 and 3 present, 2 is chosen, so
+            // gaps are reused.
             if (path == null)
             {
                 int serialNum = 1;
-                path = Path.Combine(_funcsPath, serialNum + "\\FuncName.txt");
+                path = Path.Combine(_funcsPath, serialNum + ".json");
                 while (File.Exists(path))
                 {
                     serialNum++;
-                    path = Path.Combine(_funcsPath, serialNum + "\\FuncName.txt");
+                    path = Path.Combine(_funcsPath, serialNum + ".json");
                 }
             }
 
             CustomParameters customParameters = new CustomParameters();
             // This is null unless Tag holds a LoanConfiginfo, and then LoanConfig is saved as
             // null.
-            customParameters.LoanConfig = this.Tag as LoanConfiginfo;
+            customParameters.Configinfo = this.Tag as LoanConfiginfo;
 
             // Rows are saved in list order, each from the Tag set in AddLVItem.
-            foreach (ListViewItem it_m in iwaiq8YLbD.Items)
+            foreach (ListViewItem it_m in lvMonths.Items)
             {
                 var paymentInfo = it_m.Tag as MonthlyPaymentInfo;
                 customParameters.MonthlyPayments.Add(paymentInfo);
@@ -158,19 +154,19 @@ namespace LoanCalculator.Forms
 
         #region 函数调用
 
-        private void BtnFunc8_Click(object sender, EventArgs e) { ThreadUtils.TryCatch(this, () => LoadFunc8()); }
+        private void BtnFunc8_Click(object sender, EventArgs e) { Common.ExecuteAction(this, () => ImportPayments()); }
 
-        private void btn_ganerate_func8_Click(object sender, EventArgs e) { ThreadUtils.TryCatch(this, () => generate_func8()); }
+        private void btn_ganerate_func8_Click(object sender, EventArgs e) { Common.ExecuteAction(this, () => ExportToExcel()); }
 
-        private void BtnFunc1_Click(object sender, EventArgs e) { ThreadUtils.TryCatch(this, () => LoadFunc1()); }
+        private void BtnFunc1_Click(object sender, EventArgs e) { Common.ExecuteAction(this, () => SetLoanParameters()); }
 
-        private void BtnFuncCollect_Click(object sender, EventArgs e) { ThreadUtils.TryCatch(this, () => LoadFuncCollect()); }
+        private void BtnFuncCollect_Click(object sender, EventArgs e) { Common.ExecuteAction(this, () => ExportToText()); }
 
-        private void BtnFunc2_Click(object sender, EventArgs e) { ThreadUtils.TryCatch(this, () => LoadFunc2()); }
+        private void BtnFunc2_Click(object sender, EventArgs e) { Common.ExecuteAction(this, () => SaveConfigAs()); }
 
-        private void BtnFunc3_Click(object sender, EventArgs e) { ThreadUtils.TryCatch(this, () => LoadFunc3()); }
+        private void BtnFunc3_Click(object sender, EventArgs e) { Common.ExecuteAction(this, () => LoadConfig()); }
 
-        private void btnEdit_Click_1(object sender, EventArgs e) { ThreadUtils.TryCatch(this, () => SetSingedStatus()); }
+        private void btnEdit_Click_1(object sender, EventArgs e) { Common.ExecuteAction(this, () => LockListViewItems(lvMonths)); }
 
         #endregion
 
@@ -194,20 +190,20 @@ namespace LoanCalculator.Forms
 
         private static void SetLVItem(ListViewItem listViewItem, MonthlyPaymentInfo info)
         {
-            SetSubItemText(listViewItem, "期数", "第" + info.SerialNum.ToString("0") + "期");
-            SetSubItemText(listViewItem, "月份", info.EndDate.ToString("yyyy-MM-dd"));
-            SetSubItemText(listViewItem, "还款方式", info.PaymentType == PaybackType.等额本金 ? "等额本金" : "等额本息");
-            SetSubItemText(listViewItem, "利率", info.LoanRate);
-            SetSubItemText(listViewItem, "月供", info.RepayAmount.ToString("0.00"));
+            SetSubItemText(listViewItem, "期数", "第" + info.Index.ToString("0") + "期");
+            SetSubItemText(listViewItem, "月份", info.Date.ToString("yyyy-MM-dd"));
+            SetSubItemText(listViewItem, "还款方式", info.RepayMethod == 1 ? "等额本金" : "等额本息");
+            SetSubItemText(listViewItem, "利率", info.RateStr);
+            SetSubItemText(listViewItem, "月供", info.Payment.ToString("0.00"));
             SetSubItemText(listViewItem, "本金", info.Capital.ToString("0.00"));
             SetSubItemText(listViewItem, "利息", info.Interest.ToString("0.00"));
-            SetSubItemText(listViewItem, "剩余本金", info.EndCapital.ToString("0.00"));
+            SetSubItemText(listViewItem, "剩余本金", info.RemainCapital.ToString("0.00"));
             SetSubItemText(listViewItem, "剩余期数", info.RemainMonths.ToString() + "期");
             SetSubItemText(listViewItem, "提前还款额", info.PrepayAmount.HasValue ? info.PrepayAmount.Value.ToString("0.00") : "");
-            SetSubItemText(listViewItem, "提前还款方式", info.PrepayMode);
+            SetSubItemText(listViewItem, "提前还款方式", info.PrepayPlan);
             SetSubItemText(listViewItem, "调整后剩余本金", info.RemainCapitalAP.HasValue ? info.RemainCapitalAP.Value.ToString("0.00") : "");
             SetSubItemText(listViewItem, "调整后剩余期数", info.RemainMonthsAP.HasValue ? info.RemainMonthsAP.Value.ToString() + "期" : "");
-            SetSubItemText(listViewItem, "备注", info.Remark);
+            SetSubItemText(listViewItem, "备注", info.Remarks);
 
             foreach (ListViewItem.ListViewSubItem subItem in listViewItem.SubItems)
             {
@@ -215,7 +211,7 @@ namespace LoanCalculator.Forms
                 // (normally the repayment-type cell from above) get a type colour. Renaming those
                 // labels drops the colouring. Adjusted rows use lighter tones of the same hues,
                 // and grey for other cells.
-                if (info.IsAdjusted)
+                if (info.Locked)
                 {
                     if (subItem.Text == "等额本金")
                         subItem.ForeColor = Color.FromArgb(255, 204, 153);
@@ -243,7 +239,7 @@ namespace LoanCalculator.Forms
         /// </summary>
         private void GetResult()
         {
-            if (iwaiq8YLbD.Items.Count == 0)
+            if (lvMonths.Items.Count == 0)
             {
                 throw new Exception("请先生成表格");
             }
@@ -256,7 +252,7 @@ namespace LoanCalculator.Forms
         {
             // An empty list reports "生成表格" before any selection check.
             GetResult();
-            if (iwaiq8YLbD.SelectedItems.Count == 0)
+            if (lvMonths.SelectedItems.Count == 0)
             {
                 throw new Exception("请先选择一行");
             }

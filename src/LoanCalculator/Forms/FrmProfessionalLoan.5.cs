@@ -13,15 +13,15 @@ namespace LoanCalculator.Forms
             // Cleared first so the status text stays blank and no index is kept unless exactly one
             // row is selected.
             _lastSelectedIndex = null;
-            tKriAgVNv8.Text = string.Empty;
-            if (iwaiq8YLbD.SelectedItems.Count != 1) 
+            toolStripStatusLabel7.Text = string.Empty;
+            if (lvMonths.SelectedItems.Count != 1) 
                 return;
 
-            _lastSelectedIndex = iwaiq8YLbD.SelectedItems[0].Index;
+            _lastSelectedIndex = lvMonths.SelectedItems[0].Index;
 
             // Row index is zero-based, so index 13 is 14 months: 14/12 = 1, remainder 2, shown as
             // 2年零2月.
-            int loanMonths = iwaiq8YLbD.SelectedItems[0].Index + 1;
+            int loanMonths = lvMonths.SelectedItems[0].Index + 1;
             int loanYears = loanMonths / 12;
             int loanRemainMonths = loanMonths % 12;
             if (loanRemainMonths != 0)
@@ -32,17 +32,17 @@ namespace LoanCalculator.Forms
                 loanRemainMonths = 12;
 
             decimal sumRepay = 0, SumInterest = 0;
-            foreach (ListViewItem lvi in iwaiq8YLbD.Items)
+            foreach (ListViewItem lvi in lvMonths.Items)
             {
                 // Relies on Items enumerating in index order: sums rows 0 through the selected row
                 // inclusive.
-                if (lvi.Index > iwaiq8YLbD.SelectedItems[0].Index)
+                if (lvi.Index > lvMonths.SelectedItems[0].Index)
                     break;
 
                 // Every row's Tag must hold a MonthlyPaymentInfo; otherwise the cast yields null
                 // and the next line throws.
                 MonthlyPaymentInfo payPlanInfo = lvi.Tag as MonthlyPaymentInfo;
-                sumRepay += payPlanInfo.Repayments;
+                sumRepay += payPlanInfo.Payment;
                 // Prepayment counts toward the repayment total only when present; the interest
                 // total never includes it.
                 if (payPlanInfo.PrepayAmount != null)
@@ -50,7 +50,7 @@ namespace LoanCalculator.Forms
                 SumInterest += payPlanInfo.Interest;
             }
 
-            tKriAgVNv8.Text = "【贷款概况】期限：" + loanMonths.ToString("0") + "个月(" +
+            toolStripStatusLabel7.Text = "【贷款概况】期限：" + loanMonths.ToString("0") + "个月(" +
                                   string.Format("{0}年零{1}月)", loanYears, loanRemainMonths) +
                                   "；本息和：" + sumRepay.ToString() +
                                   "元；利息和：" + SumInterest.ToString() +
@@ -60,7 +60,7 @@ namespace LoanCalculator.Forms
         // 双击行触发导出
         private void LvMonthlyDetail_MouseDoubleClick(object sender, MouseEventArgs e)
         {
-            ListViewItem lvi = iwaiq8YLbD.GetItemAt(e.X, e.Y);
+            ListViewItem lvi = lvMonths.GetItemAt(e.X, e.Y);
             // Double-clicking empty space below the rows does nothing.
             if (lvi == null)
                 return;
@@ -72,7 +72,7 @@ namespace LoanCalculator.Forms
         {
             if (e.Control && e.KeyCode == Keys.A)
             {
-                foreach (ListViewItem lvi in iwaiq8YLbD.Items)
+                foreach (ListViewItem lvi in lvMonths.Items)
                 {
                     lvi.Selected = true;
                 }
@@ -82,14 +82,14 @@ namespace LoanCalculator.Forms
         // 设置上下文菜单状态
         private void CmsMonthlyColums_Opening(object sender, System.ComponentModel.CancelEventArgs e)
         {
-            fPgirNVRw5.Enabled = (iwaiq8YLbD.SelectedItems.Count > 0);
+            tsmiAction.Enabled = (lvMonths.SelectedItems.Count > 0);
         }
 
         // 复制选中行数据
         private void 复制ToolStripMenuItem_Click(object sender, EventArgs e)
         {
             StringBuilder sb = new StringBuilder();
-            foreach (ListViewItem currentItem in iwaiq8YLbD.SelectedItems)
+            foreach (ListViewItem currentItem in lvMonths.SelectedItems)
             {
                 string str = string.Empty;
                 foreach (ListViewItem.ListViewSubItem si in currentItem.SubItems)
@@ -110,7 +110,7 @@ namespace LoanCalculator.Forms
             int columnInt = 0;
             string str = "";
             // 1.遍历每一个选中行
-            foreach (ListViewItem currentItem in iwaiq8YLbD.SelectedItems)
+            foreach (ListViewItem currentItem in lvMonths.SelectedItems)
             {
                 // 2.获取菜单项当前列数值
                 columnInt = Convert.ToInt16((sender as ToolStripMenuItem).Tag.ToString());
@@ -126,7 +126,7 @@ namespace LoanCalculator.Forms
         // 回车键触发导出
         private void LvMonthlyDetail_EnterKeyDown(object sender, KeyEventArgs e)
         {
-            if (iwaiq8YLbD.SelectedItems.Count == 0)
+            if (lvMonths.SelectedItems.Count == 0)
                 return;
             if (e.KeyCode == Keys.Return)
             {
@@ -134,14 +134,20 @@ namespace LoanCalculator.Forms
             }
         }
 
+        // 设置该月的执行利率
+        private static void UpdatePrepayAmountByEvermoreLoanRate(MonthlyPaymentInfo info, decimal rate)
+        {
+            info.Rate = rate;
+        }
+
         // 设置环境贷款利率
         private void ResetLoanRate()
         {
-            ClearSummary();
+            CheckSelected();
             // Needs at least one selected row; the first one's rate seeds the dialog.
-            ListViewItem selectedItem = iwaiq8YLbD.SelectedItems[0];
+            ListViewItem selectedItem = lvMonths.SelectedItems[0];
             MonthlyPaymentInfo mpi = selectedItem.Tag as MonthlyPaymentInfo;
-            decimal eRate = mpi.RepayBaseInfo.EvermoreLoanRate;
+            decimal eRate = mpi.Rate;
 
             var frm = new FrmSetRate(eRate);
 
@@ -151,16 +157,22 @@ namespace LoanCalculator.Forms
             this.Refresh();
             decimal rate = frm.LoanRate;
 
-            foreach (ListViewItem lvi in iwaiq8YLbD.SelectedItems)
+            foreach (ListViewItem lvi in lvMonths.SelectedItems)
             {
                 var payPlanInfo = lvi.Tag as MonthlyPaymentInfo;
                 UpdatePrepayAmountByEvermoreLoanRate(payPlanInfo, rate);
-                PrepareSubItemsForListViewItem(lvi, payPlanInfo);
+                SetLVItem(lvi, payPlanInfo);
             }
 
+            // The rows from the first selected one on are recomputed with their own rates.
+            if (mpi.RepayMethod == 0)
+                RecalculateEqualInstallmentFrom(selectedItem, mpi);
+            else
+                RecalculateEqualPrincipalFrom(selectedItem);
+
             selectedItem.EnsureVisible();
-            RefreshSummary(null);
-            UpdateStatusLabel(iwaiq8YLbD, Fxpiv5t0fJ);
+            SaveFuncs(null);
+            UpdateInterestSummary(lvMonths, toolStripStatusLabel1);
         }
     }
 }

@@ -9,9 +9,9 @@ namespace LoanCalculator.Forms
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void pxJGecbpiD()
         {
-            KvlGxyWJpo();
+            CheckSelected();
             // An item must be selected, because SelectedItems[0] throws otherwise.
-            ListViewItem selectedItem = iwaiq8YLbD.SelectedItems[0];
+            ListViewItem selectedItem = lvMonths.SelectedItems[0];
             MonthlyPaymentInfo selectedInfo = selectedItem.Tag as MonthlyPaymentInfo;
             FrmSetRepayMethod dialog = new FrmSetRepayMethod(selectedInfo.RepayMethod);
             if (dialog.ShowDialog() != DialogResult.OK)
@@ -28,18 +28,18 @@ namespace LoanCalculator.Forms
             // Months before the selected one are marked paid and their amounts are left unchanged.
             for (int i = 0; i < index; i++)
             {
-                ListViewItem paidItem = iwaiq8YLbD.Items[i];
+                ListViewItem paidItem = lvMonths.Items[i];
                 MonthlyPaymentInfo paidInfo = paidItem.Tag as MonthlyPaymentInfo;
-                paidInfo.IsPaid = true;
-                UpdateListViewItem(paidItem, paidInfo);
+                paidInfo.Locked = true;
+                SetLVItem(paidItem, paidInfo);
             }
 
             if (repayMethod == 0)
             {
                 decimal? remainCapital = null;
-                for (; index < iwaiq8YLbD.Items.Count; index++)
+                for (; index < lvMonths.Items.Count; index++)
                 {
-                    ListViewItem item = iwaiq8YLbD.Items[index];
+                    ListViewItem item = lvMonths.Items[index];
                     MonthlyPaymentInfo info = item.Tag as MonthlyPaymentInfo;
                     if (!remainCapital.HasValue)
                     {
@@ -55,7 +55,7 @@ namespace LoanCalculator.Forms
                     // Converts the annual percentage to a monthly fraction: 4.9 becomes 4.9 / 100
                     // / 12 ≈ 0.00408.
                     decimal monthlyRate = rate / 100m / 12m;
-                    decimal payment = CalcMonthlyPayment(remainCapital.Value, months, rate);
+                    decimal payment = GetPayment(remainCapital.Value, months, rate);
                     decimal interest = remainCapital.Value * monthlyRate;
                     // The payment is fixed, so principal is whatever is left after interest on the
                     // current balance.
@@ -63,19 +63,19 @@ namespace LoanCalculator.Forms
                     remainCapital = remainCapital - capital;
 
                     info.RepayMethod = repayMethod;
-                    info.MonthlyPayment = payment;
+                    info.Payment = payment;
                     info.Capital = capital;
                     info.Interest = interest;
                     info.RemainCapital = remainCapital.Value;
-                    UpdateListViewItem(item, info);
+                    SetLVItem(item, info);
                 }
             }
             else
             {
                 decimal? remainCapital = null;
-                for (; index < iwaiq8YLbD.Items.Count; index++)
+                for (; index < lvMonths.Items.Count; index++)
                 {
-                    ListViewItem item = iwaiq8YLbD.Items[index];
+                    ListViewItem item = lvMonths.Items[index];
                     MonthlyPaymentInfo info = item.Tag as MonthlyPaymentInfo;
                     if (!remainCapital.HasValue)
                     {
@@ -93,31 +93,31 @@ namespace LoanCalculator.Forms
                     remainCapital = remainCapital - capital;
 
                     info.RepayMethod = repayMethod;
-                    info.MonthlyPayment = payment;
+                    info.Payment = payment;
                     info.Capital = capital;
                     info.Interest = interest;
                     info.RemainCapital = remainCapital.Value;
-                    UpdateListViewItem(item, info);
+                    SetLVItem(item, info);
                 }
             }
 
             selectedItem.EnsureVisible();
-            O5MGLUKQGh(null);
-            ShowSummary(iwaiq8YLbD, Fxpiv5t0fJ);
+            SaveFuncs(null);
+            UpdateInterestSummary(lvMonths, toolStripStatusLabel1);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void PbvGgJGGgq()
         {
-            KvlGxyWJpo();
-            ListViewItem selectedItem = iwaiq8YLbD.SelectedItems[0];
+            CheckSelected();
+            ListViewItem selectedItem = lvMonths.SelectedItems[0];
             MonthlyPaymentInfo selectedInfo = selectedItem.Tag as MonthlyPaymentInfo;
 
             decimal savedInterest = 0m;
             // Starts after the selected month, because that month's interest is still paid.
-            for (int i = selectedItem.Index + 1; i < iwaiq8YLbD.Items.Count; i++)
+            for (int i = selectedItem.Index + 1; i < lvMonths.Items.Count; i++)
             {
-                MonthlyPaymentInfo info = iwaiq8YLbD.Items[i].Tag as MonthlyPaymentInfo;
+                MonthlyPaymentInfo info = lvMonths.Items[i].Tag as MonthlyPaymentInfo;
                 savedInterest = savedInterest + info.Interest;
             }
 
@@ -129,21 +129,22 @@ namespace LoanCalculator.Forms
 
             Refresh();
             // Removes from the end so the indexes still to be removed don't shift.
-            for (int i = iwaiq8YLbD.Items.Count - 1; i > selectedItem.Index; i--)
+            for (int i = lvMonths.Items.Count - 1; i > selectedItem.Index; i--)
             {
-                iwaiq8YLbD.Items.RemoveAt(i);
+                lvMonths.Items.RemoveAt(i);
             }
 
             // The whole balance left after this month is prepaid, so nothing remains afterwards.
             selectedInfo.PrepayAmount = selectedInfo.RemainCapital;
-            selectedInfo.Remark = "";
+            selectedInfo.Remarks = "";
             selectedInfo.RemainCapitalAP = 0m;
             selectedInfo.RemainMonthsAP = 0;
+            SetLVItem(selectedItem, selectedInfo);
 
-            iwaiq8YLbD.Refresh();
-            iwaiq8YLbD.Focus();
-            O5MGLUKQGh(null);
-            ShowSummary(iwaiq8YLbD, Fxpiv5t0fJ);
+            lvMonths.Refresh();
+            lvMonths.Focus();
+            SaveFuncs(null);
+            UpdateInterestSummary(lvMonths, toolStripStatusLabel1);
         }
     }
 }

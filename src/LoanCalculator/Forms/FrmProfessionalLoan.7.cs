@@ -14,29 +14,29 @@ namespace LoanCalculator.Forms
         /// </summary>
         private void SetPrepay()
         {
-            PrepareEdit();
-            ListViewItem item = iwaiq8YLbD.SelectedItems[0];
+            CheckSelected();
+            ListViewItem item = lvMonths.SelectedItems[0];
             MonthlyPaymentInfo mpi = item.Tag as MonthlyPaymentInfo;
 
-            decimal reAmount = Common.LoanRound(mpi.ReAmount, 2);
-            FrmSetPrepay setPrepay = new FrmSetPrepay(reAmount, Common.GetRemainMonths(mpi));
+            decimal reAmount = Common.LoanRound(mpi.RemainCapital, 2);
+            FrmSetPrepay setPrepay = new FrmSetPrepay(reAmount, mpi.RemainMonths);
             if (setPrepay.ShowDialog() != DialogResult.OK) return;
 
             // Row count and total interest before the change. The summary reports the difference
             // from these.
-            int countBefore = iwaiq8YLbD.Items.Count;
-            decimal interestBefore = Common.GetTotalInterest(iwaiq8YLbD);
+            int countBefore = lvMonths.Items.Count;
+            decimal interestBefore = calculateTotalInterest(lvMonths);
             Refresh();
             // Captured before any rows are removed. Each rebuilt row looks up its month here by
             // first-of-month key, so that month must already exist in the old schedule or the
             // lookup throws.
-            var dicIntegerDate = GetListViewDicIntegerDate(iwaiq8YLbD);
-            var dicRemark = GetListViewDicRemark(iwaiq8YLbD);
+            var dicIntegerDate = ExtractRatesFromListView(lvMonths);
+            var dicRemark = ExtractRemarksFromListView(lvMonths);
 
             // Deletes from the end so lower indexes stay valid. The selected month itself is kept.
-            for (int j = iwaiq8YLbD.Items.Count - 1; j > item.Index; j--)
+            for (int j = lvMonths.Items.Count - 1; j > item.Index; j--)
             {
-                iwaiq8YLbD.Items.RemoveAt(j);
+                lvMonths.Items.RemoveAt(j);
             }
 
             decimal remain = reAmount - setPrepay.PrepayAmount;
@@ -45,15 +45,17 @@ namespace LoanCalculator.Forms
             if (remain <= 0)
             {
                 mpi.PrepayAmount = setPrepay.PrepayAmount;
-                mpi.PrepayType = "";
+                mpi.PrepayPlan = "";
                 mpi.RemainCapitalAP = remain;
                 mpi.RemainMonthsAP = 0;
-                iwaiq8YLbD.BeginUpdate();
+                lvMonths.BeginUpdate();
                 item.Tag = mpi;
-                RefreshTotal(null);
+                SetLVItem(item, mpi);
+                lvMonths.EndUpdate();
+                SaveFuncs(null);
 
-                int countAfter = iwaiq8YLbD.Items.Count;
-                decimal interestAfter = Common.GetTotalInterest(iwaiq8YLbD);
+                int countAfter = lvMonths.Items.Count;
+                decimal interestAfter = calculateTotalInterest(lvMonths);
                 // Months saved is the drop in row count. For example, 240 rows cut to 60 gives
                 // 180.
                 decimal monthsSaved = countBefore - countAfter;
@@ -61,39 +63,39 @@ namespace LoanCalculator.Forms
 
                 FrmSetPrepaySummary fs = new FrmSetPrepaySummary(mpi.Date, setPrepay.PrepayAmount, "", interestSaved, monthsSaved);
                 fs.ShowDialog();
-                RefreshTotal(null);
                 return;
             }
 
             mpi.PrepayAmount = setPrepay.PrepayAmount;
-            mpi.PrepayType = setPrepay.IsShortenTerm ? "缩短年限" : "";
+            mpi.PrepayPlan = setPrepay.IsShortenTerm ? "缩短年限" : "";
             mpi.RemainCapitalAP = remain;
             item.Tag = mpi;
-            iwaiq8YLbD.BeginUpdate();
+            lvMonths.BeginUpdate();
 
             List<MonthlyDetail> list;
-            // Shortening the term recomputes a smaller month count. Otherwise the remaining count
-            // is kept and the monthly payment falls.
-            if (mpi.RepaySchedule == DuoCiRepaymentScheduleEnum.等额本息还款法)
+            // Shortening the term keeps the payment (BenXi) or the monthly principal (BenJin) and
+            // lets the month count follow. Otherwise the remaining count is kept and the monthly
+            // payment falls.
+            if (mpi.RepayMethod == 0)
             {
                 if (setPrepay.IsShortenTerm)
                 {
-                    list = BenXiCalc.GetMonthlyDetails(remain, Common.GetShortenMonthsByBenXi(mpi), mpi.MonthReate, mpi.Date);
+                    list = BenXiCalc.GetMonthlyDetails(remain, mpi.Payment, mpi.Rate, mpi.Date);
                 }
                 else
                 {
-                    list = BenXiCalc.GetMonthlyDetails(remain, Common.GetRemainMonths(mpi), mpi.MonthReate, mpi.Date);
+                    list = BenXiCalc.GetMonthlyDetails(remain, mpi.RemainMonths, mpi.Rate, mpi.Date);
                 }
             }
             else
             {
                 if (setPrepay.IsShortenTerm)
                 {
-                    list = BenJinCalc.GetMonthlyDetails(remain, Common.GetShortenMonthsByBenJin(mpi), mpi.MonthReate, mpi.Date);
+                    list = BenJinCalc.GetMonthlyDetails(remain, mpi.Capital, mpi.Rate, mpi.Date);
                 }
                 else
                 {
-                    list = BenJinCalc.GetMonthlyDetails(remain, Common.GetRemainMonths(mpi), mpi.MonthReate, mpi.Date);
+                    list = BenJinCalc.GetMonthlyDetails(remain, mpi.RemainMonths, mpi.Rate, mpi.Date);
                 }
             }
 
@@ -104,23 +106,22 @@ namespace LoanCalculator.Forms
             foreach (var m in list)
             {
                 MonthlyPaymentInfo i = new MonthlyPaymentInfo();
-                i.Sequence = m.Sequence;
-                i.LoanMonth = m.LoanMonth;
+                // Numbered on from the selected month.
+                i.Index = mpi.Index + m.Index;
+                i.RemainMonths = m.MonthsLeft;
+                i.RepayMethod = m.RepayMethod;
                 i.Date = m.Date;
                 // The key is built from year and month only, so the day of m.Date does not affect
                 // the lookup.
-                i.TotalInterestAP = dicIntegerDate[new DateTime(m.Date.Year, m.Date.Month, 1)];
-                i.TotalMoney = m.Total;
-                i.BenJin = m.Capital;
-                i.BenXi = m.Interest;
-                i.ReAmount = m.Remain;
-                i.LoanMoney = m.LoanMoney;
-                i.MonthReate = m.MonthRate;
-                i.IsPrepay = false;
+                i.Rate = dicIntegerDate[new DateTime(m.Date.Year, m.Date.Month, 1)];
+                i.Payment = m.Payment;
+                i.Capital = m.Capital;
+                i.Interest = m.Interest;
+                i.RemainCapital = m.CapitalLeft;
 
-                ListViewItem item1 = Common.AddToListView(i, iwaiq8YLbD);
+                ListViewItem item1 = AddLVItem(i, lvMonths);
                 // Scrolls to the first new row whose monthly rate matches the selected row's rate.
-                if (isFixItem == null && i.MonthReate == mpi.MonthReate)
+                if (isFixItem == null && i.Rate == mpi.Rate)
                 {
                     isFixItem = item1;
                 }
@@ -132,18 +133,18 @@ namespace LoanCalculator.Forms
             }
 
             // Remarks are reapplied from the saved copy because the rebuilt rows are new items.
-            SetListViewDicRemark(iwaiq8YLbD, dicRemark);
-            iwaiq8YLbD.EndUpdate();
-            RefreshTotal(null);
+            ApplyRemarksForListView(lvMonths, dicRemark);
+            lvMonths.EndUpdate();
+            SaveFuncs(null);
 
             DateTime prepayDate = mpi.Date;
             decimal prepayAmount = setPrepay.PrepayAmount;
-            string prepayType = mpi.PrepayType;
-            int count = iwaiq8YLbD.Items.Count;
-            decimal interest = Common.GetTotalInterest(iwaiq8YLbD);
+            string prepayType = mpi.PrepayPlan;
+            int count = lvMonths.Items.Count;
+            decimal interest = calculateTotalInterest(lvMonths);
             decimal v = countBefore - count;
             decimal m1 = interestBefore - interest;
-            Common.ShowStatus(iwaiq8YLbD, Fxpiv5t0fJ);
+            UpdateInterestSummary(lvMonths, toolStripStatusLabel1);
 
             FrmSetPrepaySummary fs1 = new FrmSetPrepaySummary(prepayDate, prepayAmount, prepayType, m1, v);
             fs1.ShowDialog();
@@ -157,14 +158,14 @@ namespace LoanCalculator.Forms
             FrmGeneralLoanParameters parameters = new FrmGeneralLoanParameters(null);
             if (parameters.ShowDialog() != DialogResult.OK) return;
             Refresh();
-            LoanConfiginfo config = (LoanConfiginfo)parameters.Tag;
+            LoanConfiginfo config = parameters.NewConfigInfo;
             // The config is stored in Tag before loading, and the schedule is then recalculated
             // from it.
             Tag = config;
-            LoadLoanConfig(config);
-            RefreshTotal(null);
-            Calculate();
-            Common.ShowStatus(iwaiq8YLbD, Fxpiv5t0fJ);
+            UpdateConfigNameMenu();
+            DoCalculate(config);
+            SaveFuncs(null);
+            UpdateInterestSummary(lvMonths, toolStripStatusLabel1);
         }
     }
 }

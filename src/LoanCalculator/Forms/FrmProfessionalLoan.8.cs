@@ -14,7 +14,7 @@ namespace LoanCalculator.Forms
     {
         private void ImportPayments()
         {
-            EndEdit();
+            GetResult();
 
             OpenFileDialog openFileDialog = new OpenFileDialog();
             openFileDialog.Filter = "数据文档(*.xls;*.txt)|*.xls;*.txt";
@@ -30,19 +30,19 @@ namespace LoanCalculator.Forms
             Dictionary<DateTime, decimal> payments;
 
             if (extension == ".txt")
-                payments = ReadTextPayments(fileName);
+                payments = ReadRateChangesFromText(fileName);
             else
-                payments = ReadExcelPayments(fileName);
+                payments = ReadRateChangesFromExcel(fileName);
 
             var items = new List<ListViewItem>();
             ListViewItem firstItem = null;
 
-            foreach (ListViewItem item in iwaiq8YLbD.Items)
+            foreach (ListViewItem item in lvMonths.Items)
             {
                 var info = item.Tag as MonthlyPaymentInfo;
 
                 // Prepayment rows are never matched, counted or coloured.
-                if (info.IsPrepayment)
+                if (info.PrepayAmount.HasValue)
                     continue;
 
                 if (firstItem == null)
@@ -56,9 +56,9 @@ namespace LoanCalculator.Forms
                 // Months without an imported amount keep their current actual payment but are
                 // still refreshed, counted and coloured.
                 if (payments.ContainsKey(month))
-                    info.ActualPayment = payments[month];
+                    info.Payment = payments[month];
 
-                RefreshItem(item, info);
+                SetLVItem(item, info);
                 items.Add(item);
             }
 
@@ -71,7 +71,7 @@ namespace LoanCalculator.Forms
                 {
                     // The column is found by its header text, so renaming the header stops the
                     // marking.
-                    if (iwaiq8YLbD.Columns[i].Text == "月供")
+                    if (lvMonths.Columns[i].Text == "月供")
                     {
                         // Without this the ListView draws every sub-item in the item's style and
                         // ignores the red fore colour.
@@ -81,8 +81,8 @@ namespace LoanCalculator.Forms
                 }
             }
 
-            SaveParameters(null);
-            UpdateStatus(iwaiq8YLbD, Fxpiv5t0fJ);
+            SaveFuncs(null);
+            UpdateInterestSummary(lvMonths, toolStripStatusLabel1);
 
             // The count is every non-prepayment row, not only the rows that got an imported
             // amount.
@@ -91,7 +91,7 @@ namespace LoanCalculator.Forms
 
         private void SaveConfigAs()
         {
-            EndEdit();
+            GetResult();
 
             var saveFileDialog = new SaveFileDialog();
             saveFileDialog.Filter = "配置文档(*.lc)|*.lc";
@@ -102,7 +102,7 @@ namespace LoanCalculator.Forms
 
             Refresh();
 
-            SaveParameters(saveFileDialog.FileName);
+            SaveFuncs(saveFileDialog.FileName);
         }
 
         private void LoadConfig()
@@ -116,24 +116,25 @@ namespace LoanCalculator.Forms
             string json = File.ReadAllText(openFileDialog.FileName, System.Text.Encoding.UTF8);
             var info = JsonConvert.DeserializeObject<CustomParameters>(json);
 
-            ApplyLoanParameters(info.LoanParameters);
+            Tag = info.Configinfo;
+            UpdateConfigNameMenu();
             // Existing rows are dropped first so loaded payments do not mix with the old schedule.
-            iwaiq8YLbD.Items.Clear();
+            lvMonths.Items.Clear();
             Refresh();
 
             foreach (MonthlyPaymentInfo mpi in info.MonthlyPayments)
             {
-                SetDynamicColumns(mpi, iwaiq8YLbD);
+                AddLVItem(mpi, lvMonths);
             }
 
-            SaveParameters(null);
-            Recalculate();
-            UpdateStatus(iwaiq8YLbD, Fxpiv5t0fJ);
+            SaveFuncs(null);
+            updateLoanIndexes(lvMonths);
+            UpdateInterestSummary(lvMonths, toolStripStatusLabel1);
         }
 
         private void ExportToExcel()
         {
-            EndEdit();
+            GetResult();
 
             SaveFileDialog saveFileDialog = new SaveFileDialog();
             saveFileDialog.DefaultExt = ".xls";
@@ -149,7 +150,7 @@ namespace LoanCalculator.Forms
             table.Columns.Add(new DataColumn { ColumnName = "月供", Caption = "月供", DataType = typeof(decimal) });
 
             // Unlike the import, this exports prepayment rows too.
-            foreach (ListViewItem item in iwaiq8YLbD.Items)
+            foreach (ListViewItem item in lvMonths.Items)
             {
                 var info = item.Tag as MonthlyPaymentInfo;
                 var dataRow = table.NewRow();
@@ -165,7 +166,7 @@ namespace LoanCalculator.Forms
 
         private void ExportToText()
         {
-            EndEdit();
+            GetResult();
 
             SaveFileDialog saveFileDialog = new SaveFileDialog();
             saveFileDialog.DefaultExt = ".txt";
@@ -178,7 +179,7 @@ namespace LoanCalculator.Forms
 
             var list = new List<string>();
 
-            foreach (ListViewItem item in iwaiq8YLbD.Items)
+            foreach (ListViewItem item in lvMonths.Items)
             {
                 var info = item.Tag as MonthlyPaymentInfo;
                 string key = info.Date.ToString("yyyyMM");

@@ -54,21 +54,21 @@ namespace LoanCalculator.Forms
             {
                 var txtInfo = File.ReadAllText(json, Encoding.UTF8);
                 var info = Newtonsoft.Json.JsonConvert.DeserializeObject<CustomParameters>(txtInfo);
-                this.Tag = info.LoanConfig;
-                this.iwaiq8YLbD.Items.Clear();
+                this.Tag = info.Configinfo;
+                this.lvMonths.Items.Clear();
                 foreach (MonthlyPaymentInfo payment in info.MonthlyPayments)
                 {
-                    Common.AddToListView(payment, this.iwaiq8YLbD);
+                    AddLVItem(payment, this.lvMonths);
                 }
             }
             // Reselect the earlier row only while it is still within the reloaded list.
-            if (_lastSelectedIndex.HasValue && this.iwaiq8YLbD.Items.Count > _lastSelectedIndex.Value)
+            if (_lastSelectedIndex.HasValue && this.lvMonths.Items.Count > _lastSelectedIndex.Value)
             {
-                this.iwaiq8YLbD.Items[_lastSelectedIndex.Value].Selected = true;
-                this.iwaiq8YLbD.Items[_lastSelectedIndex.Value].EnsureVisible();
+                this.lvMonths.Items[_lastSelectedIndex.Value].Selected = true;
+                this.lvMonths.Items[_lastSelectedIndex.Value].EnsureVisible();
             }
-            UpdateTotals();
-            Common.ShowTotal(this.iwaiq8YLbD, this.Fxpiv5t0fJ);
+            UpdateConfigNameMenu();
+            UpdateInterestSummary(this.lvMonths, this.toolStripStatusLabel1);
         }
 
         /// <summary>
@@ -76,21 +76,22 @@ namespace LoanCalculator.Forms
         /// </summary>
         private void EditRemarks()
         {
-            EnsureSelection();
+            CheckSelected();
             // The first selected row's remark fills the dialog, but the result is applied to every
             // selected row.
-            MonthlyPaymentInfo info = this.iwaiq8YLbD.SelectedItems[0].Tag as MonthlyPaymentInfo;
+            MonthlyPaymentInfo info = this.lvMonths.SelectedItems[0].Tag as MonthlyPaymentInfo;
             FrmSetRemarks fr = new FrmSetRemarks(info.Remarks);
             if (fr.ShowDialog() != System.Windows.Forms.DialogResult.OK)
                 return;
             this.Refresh();
-            foreach (ListViewItem item in this.iwaiq8YLbD.SelectedItems)
+            foreach (ListViewItem item in this.lvMonths.SelectedItems)
             {
                 info = item.Tag as MonthlyPaymentInfo;
                 info.Remarks = fr.Remarks;
                 item.Tag = info;
+                SetLVItem(item, info);
             }
-            RefreshList(null);
+            SaveFuncs(null);
         }
 
         /// <summary>
@@ -98,7 +99,7 @@ namespace LoanCalculator.Forms
         /// </summary>
         private void ExportExcel()
         {
-            PrepareExport();
+            GetResult();
             System.Windows.Forms.SaveFileDialog saveFileDialog = new System.Windows.Forms.SaveFileDialog();
             saveFileDialog.FileName = "还款明细表";
             saveFileDialog.Filter = "Excel文档(*.xlsx)|*.xlsx";
@@ -107,8 +108,8 @@ namespace LoanCalculator.Forms
             this.Refresh();
             // Tag holds the loan settings that LoadPreviousScheme also restores.
             LoanConfiginfo info = this.Tag as LoanConfiginfo;
-            var detailInfo = new LoanDetail(info.DealName, info.CustomName, info.Card, info.LoanTime);
-            detailInfo.Save(this.iwaiq8YLbD, saveFileDialog.FileName);
+            var detailInfo = LoanCalculator.Core.Calculates.LoanLord.GetLoanDetail(info.Loan, info.MonthCount, info.Rate, info.RepayMethod);
+            LoanCalculator.Presentation.UI.Downloader.ExcelExportHelper.ExportListViewToExcel(detailInfo, this.lvMonths, saveFileDialog.FileName);
         }
     }
 }

@@ -69,7 +69,7 @@ namespace LoanCalculator.Forms
             this.InitializeComponent();
 
             // Runs after InitializeComponent, so the designer-created controls already exist.
-            this.InitializeControl();
+            this.NewCalculation_Click(null, null);
         }
 
         #endregion
@@ -88,7 +88,7 @@ namespace LoanCalculator.Forms
 
         private void Method_Click(object sender, EventArgs e)
         {
-            LoanCalculator.Utils.Common.SetProcessing(this, new Action(FrmProfessionalLoan.OnMethodProcessing));
+            LoanCalculator.Utils.Common.ExecuteAction(this, new Action(this.pxJGecbpiD));
         }
 
         #endregion
@@ -169,38 +169,33 @@ namespace LoanCalculator.Forms
             this.lvMonths.FullRowSelect = true;
             this.lvMonths.ContextMenuStrip = this.cmsLprMonths;
 
-            this.lvMonths.Columns.Add(LoanCalculator.Utils.Common.BuildCH("列1", HorizontalAlignment.Left, 100));
-            this.lvMonths.Columns.Add(LoanCalculator.Utils.Common.BuildCH("列2", HorizontalAlignment.Right, 100));
-            this.lvMonths.Columns.Add(LoanCalculator.Utils.Common.BuildCH("列3", HorizontalAlignment.Right, 100));
-            this.lvMonths.Columns.Add(LoanCalculator.Utils.Common.BuildCH("列4", HorizontalAlignment.Right, 100));
-            this.lvMonths.Columns.Add(LoanCalculator.Utils.Common.BuildCH("列5", HorizontalAlignment.Right, 100));
-            this.lvMonths.Columns.Add(LoanCalculator.Utils.Common.BuildCH("列6", HorizontalAlignment.Right, 100));
-            this.lvMonths.Columns.Add(LoanCalculator.Utils.Common.BuildCH("列7", HorizontalAlignment.Right, 100));
-            this.lvMonths.Columns.Add(LoanCalculator.Utils.Common.BuildCH("列8", HorizontalAlignment.Right, 100));
-            this.lvMonths.Columns.Add(LoanCalculator.Utils.Common.BuildCH("列9", HorizontalAlignment.Right, 100));
-            this.lvMonths.Columns.Add(LoanCalculator.Utils.Common.BuildCH("列10", HorizontalAlignment.Right, 100));
-            this.lvMonths.Columns.Add(LoanCalculator.Utils.Common.BuildCH("列11", HorizontalAlignment.Right, 100));
-            this.lvMonths.Columns.Add(LoanCalculator.Utils.Common.BuildCH("列12", "列8", HorizontalAlignment.Right, 100));
-            this.lvMonths.Columns.Add(LoanCalculator.Utils.Common.BuildCH("列13", "列9", HorizontalAlignment.Right, 100));
-            this.lvMonths.Columns.Add(LoanCalculator.Utils.Common.BuildCH("列14", HorizontalAlignment.Right, 100));
+            this.lvMonths.Columns.Add(LoanCalculator.Utils.Common.BuildCH("期数", HorizontalAlignment.Left, 100));
+            this.lvMonths.Columns.Add(LoanCalculator.Utils.Common.BuildCH("月份", HorizontalAlignment.Right, 100));
+            this.lvMonths.Columns.Add(LoanCalculator.Utils.Common.BuildCH("还款方式", HorizontalAlignment.Right, 100));
+            this.lvMonths.Columns.Add(LoanCalculator.Utils.Common.BuildCH("利率", HorizontalAlignment.Right, 100));
+            this.lvMonths.Columns.Add(LoanCalculator.Utils.Common.BuildCH("月供", HorizontalAlignment.Right, 100));
+            this.lvMonths.Columns.Add(LoanCalculator.Utils.Common.BuildCH("本金", HorizontalAlignment.Right, 100));
+            this.lvMonths.Columns.Add(LoanCalculator.Utils.Common.BuildCH("利息", HorizontalAlignment.Right, 100));
+            this.lvMonths.Columns.Add(LoanCalculator.Utils.Common.BuildCH("剩余本金", HorizontalAlignment.Right, 100));
+            this.lvMonths.Columns.Add(LoanCalculator.Utils.Common.BuildCH("剩余期数", HorizontalAlignment.Right, 100));
+            this.lvMonths.Columns.Add(LoanCalculator.Utils.Common.BuildCH("提前还款额", HorizontalAlignment.Right, 100));
+            this.lvMonths.Columns.Add(LoanCalculator.Utils.Common.BuildCH("提前还款方式", HorizontalAlignment.Right, 100));
+            this.lvMonths.Columns.Add(LoanCalculator.Utils.Common.BuildCH("调整后剩余本金", HorizontalAlignment.Right, 100));
+            this.lvMonths.Columns.Add(LoanCalculator.Utils.Common.BuildCH("调整后剩余期数", HorizontalAlignment.Right, 100));
+            this.lvMonths.Columns.Add(LoanCalculator.Utils.Common.BuildCH("备注", HorizontalAlignment.Right, 100));
 
-            foreach (ColumnHeader column in this.lvMonths.Columns)
-            {
-                // Integer division shares the width evenly, less 5 pixels each. For example, a
-                // width of 1400 across 14 columns gives 95.
-                column.Width = this.lvMonths.Width / this.lvMonths.Columns.Count - 5;
-            }
+            this.UpdateListViewColumnWidths();
 
-            this.lvMonths.Resize += new EventHandler(this.lvMonths_Resize);
-            this.lvMonths.MouseDown += new MouseEventHandler(this.lvMonths_MouseDown);
+            this.lvMonths.Resize += new EventHandler(this.FrmProfessionalLoan_Paint);
+            this.lvMonths.MouseDoubleClick += new MouseEventHandler(this.LvMonthlyDetail_MouseDoubleClick);
             // Lets the form see key presses before the focused control does.
             this.KeyPreview = true;
-            this.lvMonths.KeyDown += new KeyEventHandler(this.lvMonths_KeyDown);
+            this.lvMonths.KeyDown += new KeyEventHandler(this.LvMonthlyDetail_KeyDown);
 
             #region 右键功能区
 
-            this.cmsLprMonths.Opening += new CancelEventHandler(this.cmsLprMonths_Opening);
-            this.tsmiAction.Click += new EventHandler(this.tsmiAction_Click);
+            this.cmsLprMonths.Opening += new CancelEventHandler(this.CmsMonthlyColums_Opening);
+            this.tsmiAction.Click += new EventHandler(this.复制ToolStripMenuItem_Click);
 
             foreach (ColumnHeader column in this.lvMonths.Columns)
             {
@@ -210,17 +205,30 @@ namespace LoanCalculator.Forms
                 // its column by position. This loop must run after all columns are added.
                 columnItem.Tag = column.Index;
                 this.tsmiColumns.DropDownItems.Add(columnItem);
-                columnItem.Click += new EventHandler(this.tsmiColumn_Click);
+                columnItem.Click += new EventHandler(this.只复制数据列ToolStripMenuItem_Click);
             }
 
             #endregion
 
-            this.lvMonths.KeyUp += new KeyEventHandler(this.lvMonths_KeyUp);
+            this.lvMonths.KeyUp += new KeyEventHandler(this.LvMonthlyDetail_EnterKeyDown);
         }
 
         #endregion
 
         #region 通用功能
+
+        /// <summary>
+        /// 按列表宽度平分列宽
+        /// </summary>
+        private void UpdateListViewColumnWidths()
+        {
+            foreach (ColumnHeader column in this.lvMonths.Columns)
+            {
+                // Integer division shares the width evenly, less 5 pixels each. For example, a
+                // width of 1400 across 14 columns gives 95.
+                column.Width = this.lvMonths.Width / this.lvMonths.Columns.Count - 5;
+            }
+        }
 
         /// <summary>
         /// 统计利息
@@ -287,7 +295,7 @@ namespace LoanCalculator.Forms
             this._funcsPath = Path.Combine(Application.StartupPath, string.Format("{0}_{1}", num.ToString(), invok.ToString("yyyyMMddHHmmss")));
 
             // The path is assigned before this call so it receives the new value.
-            Demos.WriteJsLog(this._funcsPath);
+            Directory.CreateDirectory(this._funcsPath);
 
             this.toolStripStatusLabel1.Text = string.Empty;
             this.toolStripMenuItem3.Text = string.Empty;
@@ -300,17 +308,34 @@ namespace LoanCalculator.Forms
 
         private void Refresh_Click(object sender, EventArgs e)
         {
-            LoanCalculator.Utils.Common.SetProcessing(this, new Action(this.RefreshResult));
+            LoanCalculator.Utils.Common.ExecuteAction(this, new Action(this.RefreshResult));
+        }
+
+        /// <summary>
+        /// 按各行数据重绘列表
+        /// </summary>
+        private void RefreshResult()
+        {
+            foreach (ListViewItem item in this.lvMonths.Items)
+            {
+                SetLVItem(item, item.Tag as MonthlyPaymentInfo);
+            }
+            UpdateInterestSummary(this.lvMonths, this.toolStripStatusLabel1);
+        }
+
+        private void btnExport_Click(object sender, EventArgs e)
+        {
+            LoanCalculator.Utils.Common.ExecuteAction(this, new Action(this.ExportExcel));
         }
 
         private static void UpdateMonthItem(ListViewItem item)
         {
             LoanCalculator.Model.MonthlyPaymentInfo paymentInfo = item.Tag as MonthlyPaymentInfo;
-            if (paymentInfo.Period != 0)
-            { Common.Null(item); }
+            if (paymentInfo.Index != 0)
+            { }
             else
             {
-                Common.SetAllText(item, paymentInfo);
+                SetLVItem(item, paymentInfo);
             }
         }
 

@@ -42,7 +42,7 @@ namespace LoanCalculator.Model {
         public decimal Interest { get; set; }
 
         /// <summary>
-        /// 还款方式 0:等额本金 1:等额本息
+        /// 还款方式 0:等额本息 1:等额本金
         /// </summary>
         public int RepayMethod { get; set; }
 
@@ -106,6 +106,14 @@ namespace LoanCalculator.Model {
         public string Remarks { get; set; }
 
         #endregion
+
+        /// <summary>
+        /// 当月还款总额（月供加提前还款额）
+        /// </summary>
+        public decimal GetTotalPayment()
+        {
+            return Payment + (PrepayAmount ?? 0);
+        }
     }
 
     #endregion -- MonthlyPayment --
