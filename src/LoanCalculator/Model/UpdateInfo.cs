@@ -48,8 +48,9 @@ namespace LoanCalculator.Model
             string s = default(string);
             rg = new Regex(regular);
             m = rg.Match(node);
-            // A failed match yields an empty string, not null.
-            s = m.Groups["sne"].Value.Trim();
+            // Each pattern captures its value as group 1; a failed match yields an empty string,
+            // not null.
+            s = m.Groups[1].Value.Trim();
             return s;
         }
     }
