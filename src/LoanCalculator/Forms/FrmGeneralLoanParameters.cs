@@ -55,9 +55,9 @@ namespace LoanCalculator.Forms
                 // The start date is always the first day of the chosen month.
                 o.Date = new DateTime(s, x, 1);
 
-                // The first radio button is stored as 1 and anything else as 0; LoadConfig reads
-                // the same mapping back.
-                o.RepayMethod = rtbRepayMethod1.Checked ? 1 : 0;
+                // The first radio button (等额本息) is stored as 0 and anything else as 1;
+                // LoadConfig reads the same mapping back.
+                o.RepayMethod = rtbRepayMethod1.Checked ? 0 : 1;
                 NewConfigInfo = o;
                 // Settings are saved before the dialog closes, so a failed save leaves the dialog
                 // open.
@@ -106,7 +106,7 @@ namespace LoanCalculator.Forms
             // no items to point at.
             cboRateType.DataSource = years;
             cboRateType.ValueMember = "Year";
-            cboRateType.DisplayMember = "YearDesc";
+            cboRateType.DisplayMember = "Caption";
             cboRateType.DropDownStyle = ComboBoxStyle.DropDownList;
 
             //初始化数据
@@ -166,9 +166,9 @@ namespace LoanCalculator.Forms
             // years × 12.
             txtMonths.Text = cfg.Months.ToString();
 
-            // A RepayMethod other than 1 or 0 clears both buttons, and OK then stores 0.
-            rtbRepayMethod1.Checked = cfg.RepayMethod == 1;
-            rtbRepayMethod2.Checked = cfg.RepayMethod == 0;
+            // A RepayMethod other than 0 or 1 clears both buttons, and OK then stores 1.
+            rtbRepayMethod1.Checked = cfg.RepayMethod == 0;
+            rtbRepayMethod2.Checked = cfg.RepayMethod == 1;
         }
 
         private void ForeachCaculate(object sender, EventArgs e)

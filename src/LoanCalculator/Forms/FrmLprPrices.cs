@@ -303,9 +303,9 @@ namespace LoanCalculator.Forms
                     d = int.Parse(match.Groups["Day"].Value);
                     r1 = decimal.Parse(match.Groups["Rate1"].Value);
                     r5 = decimal.Parse(match.Groups["Rate5"].Value);
-                    // Month and day are written unpadded, e.g. 2019-8-20 with 4.25 and 4.85
-                    // becomes {Date:'2019-8-20',Rate1:4.25,Rate5:4.85}.
-                    list.Add(string.Format("{{Date:'{0}-{1}-{2}',Rate1:{3},Rate5:{4}}}", y, m, d, r1, r5));
+                    // Written as LprsConfigMgr.Get reads it, e.g. 2019-8-20 with 4.25 and 4.85
+                    // becomes "2019-08-20 4.25 4.85".
+                    list.Add(string.Format("{0}-{1:00}-{2:00} {3} {4}", y, m, d, r1, r5));
                 }
 
                 // A page counts as usable only with more than 70 rows. Fewer matches leave the

@@ -245,7 +245,7 @@ namespace LoanCalculator.Utils
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static string TrimExtraZeros(string value)
 		{
-			return Regex.Replace(value, @"(\.[1-9]*)0+$", "");
+			return Regex.Replace(value, @"(\.[1-9]*)0+$", "$1").TrimEnd('.');
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
