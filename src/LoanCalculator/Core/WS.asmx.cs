@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 using System.Web;
+using System.Web.Services;
 
 namespace LoanCalculator.Core
 {
@@ -20,11 +21,13 @@ namespace LoanCalculator.Core
             InitializeComponent();
         }
 
+        [WebMethod]
         public string Hello(string msg = "hello")
         {
             return msg.ToUpper();
         }
 
+        [WebMethod]
         public decimal[] GetLoans(decimal payment, int month, decimal rate)
         {
             decimal loan = 0;
@@ -36,6 +39,7 @@ namespace LoanCalculator.Core
             return new decimal[] { loan, loanX }.ToArray();
         }
 
+        [WebMethod]
         public decimal[] GetRates(decimal loan, decimal payment, int month)
         {
             decimal rate = 0;
@@ -45,6 +49,7 @@ namespace LoanCalculator.Core
             return new decimal[] { rate, rateX }.ToArray();
         }
 
+        [WebMethod]
         public int[] GetMonths(decimal loan, decimal payment, decimal rate)
         {
             int month = 0;
@@ -54,23 +59,28 @@ namespace LoanCalculator.Core
             return new int[] { month, monthX }.ToArray();
         }
 
+        [WebMethod]
         public LoanDetail GetBenJin(decimal loan, int month, decimal rate)
         {
             return _benJinLord.Calc(loan, month, rate);
         }
+        [WebMethod]
         public LoanDetail GetBenXi(decimal loan, int month, decimal rate)
         {
             return _benxiLord.Calc(loan, month, rate);
         }
 
+        [WebMethod]
         public FeeDetailOfNewH GetFeeDetailOfNewH(int kind, int count, double area, double price)
         {
             return Calculates.FeeCalcOfNewH.Calc(kind, count, area, price);
         }
+        [WebMethod]
         public FeeDetailOfSecH GetFeeDetailOfSecH(bool house, int count, bool only, int years, double houseArea, double newPrice, double oldPrice)
         {
             return Calculates.FeeCalcOfSecH.Calc(house, count, only, years, houseArea, newPrice, oldPrice);
         }
+        [WebMethod]
         public PrepayResult GetPrepayResult(decimal loan, int month, decimal rate, int repayMethod, int prepayMethod, decimal partAmount, int prepayPlan, string contractDate, string prepayDate)
         {
             var result = new PrepayResult();
@@ -214,11 +224,13 @@ namespace LoanCalculator.Core
             return result;
         }
 
+        [WebMethod]
         public DuoCi.DuoCiResult GetDuoCi(string args)
         {
             return DuoCi.DuoCiCalc.Calc(args);
         }
 
+        [WebMethod]
         public NewLoanDetail GetNewLoan(int repayMethod, decimal loan, decimal rate, DateTime date, int month = 0, decimal payment = 0)
         {
             NewLoanDetail result;
@@ -275,6 +287,7 @@ namespace LoanCalculator.Core
             return result;
         }
 
+        [WebMethod]
         public decimal Estimate(int repayMethod, decimal payment, int month, decimal rate)
         {
             return Ablity.Calc(repayMethod, payment, month, rate);

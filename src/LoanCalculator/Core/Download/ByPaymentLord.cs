@@ -100,7 +100,7 @@ namespace LoanCalculator.Core.Download
             c0 = row2.CreateCell(1);
             c0.CellStyle = cellStyles.Double;
             c0.SetCellValue(Math.Round((double)payment, 2));
-            string payType = repayMethod == 0 ? "等额本金" : "等额本息";
+            string payType = repayMethod == 0 ? "等额本息" : "等额本金";
             c0 = row2.CreateCell(2);
             c0.CellStyle = cellStyles.StringRight;
             c0.SetCellValue(payType);
