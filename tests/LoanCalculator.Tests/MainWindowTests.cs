@@ -75,7 +75,7 @@ namespace LoanCalculator.Tests
 
             decimal paid = Enumerable.Range(0, 14).Sum(i => Row(i).Payment);
             decimal interest = Enumerable.Range(0, 14).Sum(i => Row(i).Interest);
-            Assert.Equal("【贷款概况】期限：14个月(2年零2月)；本息和：" + paid + "元；利息和：" + interest + "元", Status(7));
+            Assert.Equal("【贷款概况】期限：14个月(1年零2月)；本息和：" + paid + "元；利息和：" + interest + "元", Status(7));
         }
 
         void Prepay(int row, string amount, bool shorten)
@@ -129,6 +129,7 @@ namespace LoanCalculator.Tests
             Assert.Equal(12, lv.Items.Count);
             Assert.Equal("200000.00", Cell(11, "提前还款额"));
             Assert.Equal("0期", Cell(11, "调整后剩余期数"));
+            Assert.Equal("12 " + Enumerable.Range(0, 12).Sum(i => Row(i).Interest).ToString("N2"), Status(1));
         }
 
         [Fact]
@@ -167,15 +168,20 @@ namespace LoanCalculator.Tests
         {
             NewLoan();
             Select(60);
+            for (int i = 61; i < 90; i++)
+                lv.Items[i].Selected = true;
             decimal balance = Row(60).Capital + Row(60).RemainCapital;
             Ui.Answer<FrmSetRate>(d => { Ui.Get<TextBox>(d, "txtRate").Text = "4.8"; Ui.Click(d, "btnOK"); });
             Ui.Click(form, "toolStripButton4");
 
-            // The selected month takes the new rate over the 60 months left, the next ones keep 6 %.
+            // The selected months take the new rate over the 60 months left, the next ones keep 6 %.
             Assert.Equal("4.80%", Cell(60, "利率"));
+            Assert.Equal("4.80%", Cell(89, "利率"));
+            Assert.Equal("6.00%", Cell(90, "利率"));
             Assert.Equal(Math.Round(balance * 0.004m, 2), Math.Round(Row(60).Interest, 2));
             Assert.Equal(Math.Round(FrmProfessionalLoan.GetPayment(balance, 60, 4.8m), 2), Math.Round(Row(60).Payment, 2));
-            Assert.Equal("6.00%", Cell(61, "利率"));
+            // The last month settles what is carried to it, so the principal paid adds up to the loan.
+            Assert.Equal(120000m, Math.Round(lv.Items.Cast<ListViewItem>().Sum(i => ((MonthlyPaymentInfo)i.Tag).Capital), 2));
         }
 
         [Fact]
@@ -304,9 +310,10 @@ namespace LoanCalculator.Tests
             typeof(Control).GetMethod("OnKeyDown", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
                 .Invoke(lv, new object[] { new KeyEventArgs(Keys.Control | Keys.A) });
             Ui.Get<ToolStripMenuItem>(form, "tsmiAction").PerformClick();
-            Assert.StartsWith("第120期\t", Clipboard.GetText());
+            Assert.Equal(120, lv.SelectedItems.Count);
+            Assert.StartsWith("第1期\t", Clipboard.GetText());
             Ui.Get<ToolStripMenuItem>(form, "tsmiColumns").DropDownItems[4].PerformClick();
-            Assert.Equal(Cell(119, "月供"), Clipboard.GetText());
+            Assert.Equal(string.Join(Environment.NewLine, lv.Items.Cast<ListViewItem>().Select(i => i.SubItems[4].Text)), Clipboard.GetText());
         }
 
         [Fact]

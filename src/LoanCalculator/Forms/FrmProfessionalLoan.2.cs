@@ -52,8 +52,10 @@ namespace LoanCalculator.Forms
                 info.RemainCapital = balance.Value;
                 SetLVItem(item, info);
             }
-            // The last row keeps its stored principal and pays it off with one month's interest,
-            // instead of using the formula payment.
+            // The last row settles the balance carried to it (its stored principal when the loop
+            // did not run) with one month's interest, instead of using the formula payment.
+            if (balance.HasValue)
+                lastInfo.Capital = balance.Value;
             lastInfo.Interest = lastInfo.Capital * (lastInfo.Rate / 100 / 12);
             lastInfo.Payment = lastInfo.Capital + lastInfo.Interest;
             SetLVItem(lastItem, lastInfo);

@@ -20,16 +20,10 @@ namespace LoanCalculator.Forms
             _lastSelectedIndex = lvMonths.SelectedItems[0].Index;
 
             // Row index is zero-based, so index 13 is 14 months: 14/12 = 1, remainder 2, shown as
-            // 2年零2月.
+            // 1年零2月.
             int loanMonths = lvMonths.SelectedItems[0].Index + 1;
             int loanYears = loanMonths / 12;
             int loanRemainMonths = loanMonths % 12;
-            if (loanRemainMonths != 0)
-                loanYears++;
-            // A whole number of years keeps the year count and shows 12 months, e.g. index 11
-            // gives 1年零12月.
-            if (loanRemainMonths == 0)
-                loanRemainMonths = 12;
 
             decimal sumRepay = 0, SumInterest = 0;
             foreach (ListViewItem lvi in lvMonths.Items)

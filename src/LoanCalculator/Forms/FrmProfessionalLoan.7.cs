@@ -53,6 +53,7 @@ namespace LoanCalculator.Forms
                 SetLVItem(item, mpi);
                 lvMonths.EndUpdate();
                 SaveFuncs(null);
+                UpdateInterestSummary(lvMonths, toolStripStatusLabel1);
 
                 int countAfter = lvMonths.Items.Count;
                 decimal interestAfter = calculateTotalInterest(lvMonths);

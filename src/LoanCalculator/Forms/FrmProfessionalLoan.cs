@@ -165,7 +165,7 @@ namespace LoanCalculator.Forms
         private void BuildMonthsView()
         {
             this.lvMonths.View = View.Details;
-            this.lvMonths.MultiSelect = false;
+            this.lvMonths.MultiSelect = true;
             this.lvMonths.FullRowSelect = true;
             this.lvMonths.ContextMenuStrip = this.cmsLprMonths;
 
