@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
@@ -183,6 +184,9 @@ namespace LoanCalculator.Tests
             Assert.Equal("本月利息", byTerm.GetRow(7).GetCell(3).StringCellValue);
             Assert.Equal(1200, byTerm.GetRow(8).GetCell(3).NumericCellValue);
             Assert.Equal(19, byTerm.LastRowNum);
+            // The rate reads as a percentage, and every style of the workbook has a valid format.
+            Assert.Equal("12.00%", new NPOI.SS.UserModel.DataFormatter().FormatCellValue(byTerm.GetRow(4).GetCell(1)));
+            Assert.DoesNotContain(Enumerable.Range(0, byTerm.Workbook.NumCellStyles), i => byTerm.Workbook.GetCellStyleAt(i).DataFormat == -1);
             // Seven rows of loan figures, a blank row, the year and the headings, then 4 months.
             Assert.Equal("等额本金", byPayment.GetRow(2).GetCell(2).StringCellValue);
             Assert.Equal("4月", byPayment.GetRow(3).GetCell(1).StringCellValue);

@@ -390,7 +390,7 @@ namespace LoanCalculator.Forms
             this.lblLoanUnit.Name = "lblLoanUnit";
             this.lblLoanUnit.Size = new System.Drawing.Size(24, 16);
             this.lblLoanUnit.TabIndex = 33;
-            this.lblLoanUnit.Text = "万元";
+            this.lblLoanUnit.Text = "元";
             // 
             // btnCancel
             // 
@@ -444,7 +444,7 @@ namespace LoanCalculator.Forms
             this.rtbRepayMethod2.Size = new System.Drawing.Size(90, 20);
             this.rtbRepayMethod2.TabIndex = 5;
             this.rtbRepayMethod2.TabStop = true;
-            this.rtbRepayMethod2.Text = "先息后本";
+            this.rtbRepayMethod2.Text = "等额本金";
             this.rtbRepayMethod2.UseVisualStyleBackColor = true;
             // 
             // lblWish

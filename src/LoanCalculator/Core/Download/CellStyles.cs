@@ -113,14 +113,14 @@ public class CellStyles
 
 
         _persent = _workbook.CreateCellStyle();
-        // This registers a custom format in the workbook. The ‰ sign scales the shown value by
-        // 1000, so 0.0125 displays as 12.50‰.
-        _persent.DataFormat = _workbook.CreateDataFormat().GetFormat("0.00‰");
+        // "0.00%" is a built-in format (id 10), so no custom format is registered. The % sign
+        // scales the shown value by 100, so 0.0125 displays as 1.25%.
+        _persent.DataFormat = _workbook.CreateDataFormat().GetFormat("0.00%");
         _persent.Alignment = HorizontalAlignment.Right;
         _persent.VerticalAlignment = VerticalAlignment.Center;
 
         _persentRed = _workbook.CreateCellStyle();
-        _persentRed.DataFormat = HSSFDataFormat.GetBuiltinFormat("0.00‰");
+        _persentRed.DataFormat = HSSFDataFormat.GetBuiltinFormat("0.00%");
         _persentRed.VerticalAlignment = VerticalAlignment.Center;
 
         _persentRed.SetFont(font);
