@@ -18,9 +18,9 @@ namespace LoanCalculator.ExcelLord
         /// 读取Excel（.xls 或 .xlsx）工作表，所有单元格按文本返回
         /// </summary>
         /// <param name="path">文件路径</param>
-        /// <param name="sheetName">工作表名，为null时按sheetIndex取</param>
+        /// <param name="sheetName">工作表名（不使用，按sheetIndex取）</param>
         /// <param name="sheetIndex">工作表序号（从0开始）</param>
-        /// <param name="headerRow">列名所在行（从1开始），为null表示没有列名行</param>
+        /// <param name="headerRow">列名所在行（从1开始）</param>
         public static DataTable ImportFromExcel(string path, string sheetName, int sheetIndex, int? headerRow)
         {
             IWorkbook workbook;
@@ -35,39 +35,18 @@ namespace LoanCalculator.ExcelLord
                     throw new Exception("不支持的文件格式：" + ext);
             }
 
-            ISheet sheet = sheetName != null ? workbook.GetSheet(sheetName) : workbook.GetSheetAt(sheetIndex);
-            if (sheet == null)
-                throw new Exception("找不到工作表：" + sheetName);
-
-            // DataFormatter gives the text Excel shows, so 4.9 reads as "4.9"; formulas are
-            // evaluated first.
+            ISheet sheet = workbook.GetSheetAt(sheetIndex);
+            // DataFormatter gives the text Excel shows, so 4.9 reads as "4.9"; a missing cell
+            // reads as an empty string.
             DataFormatter formatter = new DataFormatter();
-            IFormulaEvaluator evaluator = workbook.GetCreationHelper().CreateFormulaEvaluator();
-
-            // Without a header row the data starts at the first row.
-            int firstDataRow = headerRow ?? 0;
-            IRow namesRow = headerRow.HasValue ? sheet.GetRow(headerRow.Value - 1) : null;
-
-            // The widest row decides the column count.
-            int columnCount = namesRow != null ? Math.Max((int)namesRow.LastCellNum, 0) : 0;
-            for (int r = firstDataRow; r <= sheet.LastRowNum; r++)
-            {
-                IRow row = sheet.GetRow(r);
-                if (row != null && row.LastCellNum > columnCount)
-                    columnCount = row.LastCellNum;
-            }
+            IRow namesRow = sheet.GetRow(headerRow.Value - 1);
 
             DataTable table = new DataTable(sheet.SheetName);
-            for (int i = 0; i < columnCount; i++)
-            {
-                // A missing or blank header cell gets the default name Column1, Column2...
-                string name = namesRow != null ? GetText(namesRow.GetCell(i), formatter, evaluator) : "";
-                if (name.Trim() == "")
-                    name = "Column" + (i + 1);
-                table.Columns.Add(name, typeof(string));
-            }
+            // A blank header cell gets the default name Column1, Column2...
+            for (int i = 0; i < namesRow.LastCellNum; i++)
+                table.Columns.Add(formatter.FormatCellValue(namesRow.GetCell(i)));
 
-            for (int r = firstDataRow; r <= sheet.LastRowNum; r++)
+            for (int r = headerRow.Value; r <= sheet.LastRowNum; r++)
             {
                 IRow row = sheet.GetRow(r);
                 if (row == null)
@@ -75,9 +54,9 @@ namespace LoanCalculator.ExcelLord
 
                 DataRow dataRow = table.NewRow();
                 bool empty = true;
-                for (int i = 0; i < columnCount; i++)
+                for (int i = 0; i < table.Columns.Count; i++)
                 {
-                    string text = GetText(row.GetCell(i), formatter, evaluator);
+                    string text = formatter.FormatCellValue(row.GetCell(i));
                     if (text.Trim() != "")
                         empty = false;
                     dataRow[i] = text;
@@ -88,14 +67,6 @@ namespace LoanCalculator.ExcelLord
             }
 
             return table;
-        }
-
-        // A missing cell reads as an empty string.
-        private static string GetText(ICell cell, DataFormatter formatter, IFormulaEvaluator evaluator)
-        {
-            if (cell == null)
-                return "";
-            return formatter.FormatCellValue(cell, evaluator) ?? "";
         }
     }
 }

@@ -168,6 +168,10 @@ namespace LoanCalculator.Forms
 
         private void btnEdit_Click_1(object sender, EventArgs e) { Common.ExecuteAction(this, () => LockListViewItems(lvMonths)); }
 
+        private void BtnUndo_Click(object sender, EventArgs e) { Common.ExecuteAction(this, () => LoadPreviousScheme()); }
+
+        private void BtnFeedBack_Click(object sender, EventArgs e) { new FrmFeedBack().ShowDialog(); }
+
         #endregion
 
         #region list view

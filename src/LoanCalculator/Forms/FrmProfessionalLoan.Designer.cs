@@ -2,9 +2,6 @@ namespace LoanCalculator.Forms
 {
     partial class FrmProfessionalLoan
     {
-        private System.Windows.Forms.ToolStripMenuItem toolStripMenuItem4;
-        private System.Windows.Forms.ToolStripMenuItem toolStripMenuItem5;
-
         #region Windows Form Designer generated code
 
         /// <summary>
@@ -148,7 +145,7 @@ namespace LoanCalculator.Forms
             this.toolStripButton9.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Text;
             this.toolStripButton9.Name = "toolStripButton9";
             this.toolStripButton9.Text = "撤销";
-            this.toolStripButton9.Click += (s, e) => LoanCalculator.Utils.Common.ExecuteAction(this, this.LoadPreviousScheme);
+            this.toolStripButton9.Click += new System.EventHandler(this.BtnUndo_Click);
             // 
             // toolStripButton10
             // 
@@ -176,7 +173,7 @@ namespace LoanCalculator.Forms
             this.toolStripButton13.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Text;
             this.toolStripButton13.Name = "toolStripButton13";
             this.toolStripButton13.Text = "意见反馈";
-            this.toolStripButton13.Click += (s, e) => new FrmFeedBack().ShowDialog();
+            this.toolStripButton13.Click += new System.EventHandler(this.BtnFeedBack_Click);
             // 
             // toolStripSeparator1
             // 

@@ -46,6 +46,8 @@ namespace LoanCalculator.Forms
         private ToolStripButton toolStripButton12;
         private ToolStripButton toolStripButton13;
         private ToolStripMenuItem toolStripMenuItem3;
+        private ToolStripMenuItem toolStripMenuItem4;
+        private ToolStripMenuItem toolStripMenuItem5;
         private ToolStripStatusLabel toolStripStatusLabel2;
         private ToolStripStatusLabel toolStripStatusLabel3;
         private ToolStripStatusLabel toolStripStatusLabel4;
