@@ -43,13 +43,13 @@ namespace DaXieSpirit
             number = Math.Abs(decimal.Parse(number.ToString()));
 
             decimal integerParts = decimal.Parse(number.ToString().Split(new char[] { '.' })[0]);
-            // Reads the first two fraction digits as jiao and fen, so the amount's text must hold
-            // a decimal point; 12.34 gives jiao 3 and fen 4.
-            int decimalParts = int.Parse(number.ToString().Split(new char[] { '.' })[1]);
+            // Reads the first two fraction digits as jiao and fen; 12.34 gives jiao 3 and fen 4,
+            // 12.05 gives 0 and 5, and 100 gives 0 and 0.
+            int decimalParts = (int)((number - integerParts) * 100);
 
-            char ch = decimalParts.ToString()[0];
+            char ch = decimalParts.ToString("00")[0];
             int jiao = int.Parse(ch.ToString());
-            ch = decimalParts.ToString()[1];
+            ch = decimalParts.ToString("00")[1];
             int fen = int.Parse(ch.ToString());
 
             if (integerParts == decimal.Zero)
@@ -100,7 +100,8 @@ namespace DaXieSpirit
         /// </summary>
         public static RankInfo GetRank(decimal integerParts, int level, bool hasParent, bool zeroAhead, bool complete)
         {
-            string str = integerParts.ToString("D4").Replace("", "");
+            // Padded to the four groups' 16 digits, so every level has its digits.
+            string str = integerParts.ToString().PadLeft(16, '0');
             string group = "";
 
             int i;

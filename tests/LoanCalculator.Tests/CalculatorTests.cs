@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using LoanCalculator.Core.Calculates;
 using LoanCalculator.Core.Model;
+using LoanCalculator.Utils;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -48,6 +49,23 @@ namespace LoanCalculator.Tests
 
             Assert.Equal(4.9m, Math.Round(lord.GetRate(1000000m, payment, 360), 4));
             Assert.Equal(0.0040833m, Math.Round(LoanRate.Calc(360, payment, 1000000m), 7));
+        }
+
+        [Fact]
+        public void PowerOfANegativeBaseFollowsTheExponentsParity()
+        {
+            Assert.Equal(4m, Math.Round(DecimalMath.Pow(-2m, 2m), 10));
+            Assert.Equal(-8m, Math.Round(DecimalMath.Pow(-2m, 3m), 10));
+        }
+
+        [Fact]
+        public void AmountInCapitalsTakesWholeAmountsShortFractionsAndLargeGroups()
+        {
+            // The digit and unit words are hidden strings, empty here, so only 元, 零 and 整 show.
+            var convert = DaXieSpirit.DaXieConvert.Instance;
+            Assert.Equal("元整", convert.Execute(100m));
+            Assert.Equal("元零", convert.Execute(12.05m));
+            Assert.Equal("元", convert.Execute(123456.5m));
         }
     }
 }

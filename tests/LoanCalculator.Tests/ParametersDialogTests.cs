@@ -12,9 +12,10 @@ namespace LoanCalculator.Tests
         [Fact]
         public void OkGivesTheEnteredLoanWithTermFromTheComboAndMethodCode()
         {
-            using (var f = new FrmGeneralLoanParameters(new LoanConfiginfo { RepayMethod = 1 }))
+            using (var f = new FrmGeneralLoanParameters(new LoanConfiginfo { RepayMethod = 1, Loan = 1000000.00m, Rate = 4.050m }))
             {
                 f.Show();
+                Assert.Equal(new[] { "1000000", "4.05" }, new[] { Find(f, "txtLoan").Text, Find(f, "txtRate").Text });
                 var term = (ComboBox)Find(f, "cboRateType");
                 var equalInstalments = (RadioButton)Find(f, "rtbRepayMethod1");
                 Assert.False(equalInstalments.Checked);

@@ -100,6 +100,18 @@ namespace LoanCalculator.Tests
         }
 
         [Fact]
+        public void InterestFreeLoansRepayTheLoanInEvenParts()
+        {
+            // 120000 at a rate of 0 is 12 payments of 10000 with no interest, by either method.
+            Assert.Equal(10000m, _ws.GetBenXi(120000m, 12, 0m).FirstMonth);
+            Assert.Equal(new[] { 12, 12 }, _ws.GetMonths(120000m, 10000m, 0m));
+            Assert.Equal(120000m, _ws.Estimate(0, 10000m, 12, 0m));
+            Assert.Equal(0m, _ws.GetNewLoan(1, 120000m, 0m, new DateTime(2024, 1, 1), 12).Interest);
+            Assert.Equal(12, _ws.GetNewLoan(0, 120000m, 0m, new DateTime(2024, 1, 1), 0, 10000m).Months);
+            Assert.Equal(50000m, _ws.GetPrepayResult(120000m, 12, 0m, 0, 1, 20000m, 0, "2024-01-01", "2024-06-15").NewLoan);
+        }
+
+        [Fact]
         public void PurchaseTaxesForNewAndSecondHandHomes()
         {
             var newHome = _ws.GetFeeDetailOfNewH(1, 1, 100, 1000000);
@@ -154,6 +166,7 @@ namespace LoanCalculator.Tests
             Assert.Equal(12 * Annuity(100000, 12, 0.005), (double)byMonths.Total, 0.01);
             Assert.Equal(4, byPayment.Months);
             Assert.Equal(new[] { 30500m, 10050m, 150m, 1100m }, new[] { byPayment.FirstMonth, byPayment.LastMonth, byPayment.Reduce, byPayment.Interest });
+            Assert.Equal(new[] { "等额本息", "等额本金" }, new[] { byMonths.RMN, byPayment.RMN });
         }
 
         [Fact]

@@ -148,7 +148,7 @@ namespace LoanCalculator.Core
             result.CapitalPaidP = md.PaidCapital / detail.Loan * 100;
             result.CapitalLeft = md.RemainCapital;
             result.InterestPaid = md.PaidInterest;
-            result.InterestPaidP = md.PaidInterest / detail.Interest * 100;
+            result.InterestPaidP = detail.Interest == 0 ? 0 : md.PaidInterest / detail.Interest * 100;
             result.InterestLeft = md.RemainInterest;
 
             // prepayMethod 0 pays off all remaining capital with no new loan. Any other value is a

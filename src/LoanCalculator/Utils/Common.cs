@@ -69,11 +69,13 @@ namespace LoanCalculator.Utils
 			request.ContentType = "myApplication/x-www-form-urlencoded";
 			request.UserAgent = "Opera/9.25 (Windows NT 5.1; U; en)";
 			request.KeepAlive = true;
-			response = (HttpWebResponse)request.GetResponse();
 			// The body is always decoded as UTF-8, whatever charset the server declares.
-			sr = new StreamReader(response.GetResponseStream(), Encoding.UTF8);
-			htmlSource = sr.ReadToEnd();
-			sr.Close();
+			using (response = (HttpWebResponse)request.GetResponse())
+			using (sr = new StreamReader(response.GetResponseStream(), Encoding.UTF8))
+			{
+				htmlSource = sr.ReadToEnd();
+				sr.Close();
+			}
 			myEncoding = htmlSource;
 			return myEncoding;
 		}
@@ -245,7 +247,7 @@ namespace LoanCalculator.Utils
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static string TrimExtraZeros(string value)
 		{
-			return Regex.Replace(value, @"(\.[1-9]*)0+$", "$1").TrimEnd('.');
+			return Regex.Replace(value, @"(\.\d*?)0+$", "$1").TrimEnd('.');
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]

@@ -44,7 +44,9 @@ namespace LoanCalculator.Utils
                 if (!IsInteger(Multiply(fraction, 2)))
                     throw new ArgumentException("Cannot calculate the power of a negative number");
                     
-                return Negate(Power(Negate(x), y));
+                // Only an odd power of a negative base is negative.
+                decimal power = Power(Negate(x), y);
+                return IsInteger(Divide(y, 2)) ? power : Negate(power);
             }
                 
             // General case x^y = e^(y ln x), for example Pow(1.005m, 12) = Exp(12 * Ln(1.005)).

@@ -34,8 +34,10 @@ public class Ablity
     private static decimal CalcEqualInstallment(decimal payment, int month, decimal monthRate)
     {
         // Math.Pow has no decimal overload, so this runs in double. A payment of 1000 over 12
-        // months at 0.01 gives about 11255.08. A rate of 0 makes the divisor 0, and the decimal
-        // division throws.
+        // months at 0.01 gives about 11255.08. With no interest the loan is just the sum of the
+        // payments.
+        if (monthRate == 0m)
+            return payment * month;
         var growth = System.Math.Pow(1d + (double)monthRate, month) - 1d;
         var divisor = (double)monthRate * System.Math.Pow(1d + (double)monthRate, month);
         return payment * (decimal)growth / (decimal)divisor;

@@ -55,8 +55,7 @@ namespace LoanCalculator.Core.Calculates
                 num4 -= num8;
                 item.PaidCapital = num5;
                 item.PaidInterest = num6;
-                // A total interest that rounds to zero makes this divide by zero.
-                item.PaidInterestPercent = num6 / num3;
+                item.PaidInterestPercent = num3 == 0M ? 0M : num6 / num3;
                 item.RemainCapital = num4;
                 item.RemainMonths = month - i;
                 item.RemainInterest = num3 - item.PaidInterest;
@@ -97,10 +96,12 @@ namespace LoanCalculator.Core.Calculates
         }
         /// <summary>
         /// Annuity payment loan*r*(1+r)^n/((1+r)^n-1), e.g. 120000 over 12 months at r 0.01 gives
-        /// about 10661.85. A zero rate divides by zero.
+        /// about 10661.85. A zero rate repays the loan in equal parts.
         /// </summary>
         public static decimal GetPayment(decimal loan, int month, decimal monthlyRate)
         {
+            if (monthlyRate == 0M)
+                return loan / month;
             decimal num2 = 1M;
             int i = 0;
             while (i < month)
@@ -142,6 +143,8 @@ namespace LoanCalculator.Core.Calculates
         public int GetMonth(decimal loan, decimal payment, decimal rate)
         {
             decimal num = rate / 100M / 12M;
+            if (num == 0M)
+                return (int)Math.Ceiling(loan / payment);
             // The payment must exceed the first month's interest loan*num, or the ratio has no
             // positive log. Math.Ceiling counts a final partial month as a whole one.
             decimal d = payment / (payment - loan * num);

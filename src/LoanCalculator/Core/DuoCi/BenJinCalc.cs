@@ -91,7 +91,7 @@ namespace LoanCalculator.Core.DuoCi
         }
         /// <summary>
         /// Fills the running totals in place. Two passes are needed because each row's share of
-        /// interest needs the overall total first, and that total must be nonzero.
+        /// interest needs the overall total first; with no interest at all the share is 0.
         /// </summary>
         public static void Calculate(List<MonthlyDetail> list)
         {
@@ -108,7 +108,7 @@ namespace LoanCalculator.Core.DuoCi
                 capitalPaid += item.Capital;
                 item.InterestPaid = interestPaid;
                 // A fraction from 0 to 1, not a percent; the last row is 1.
-                item.InterestPaidP = interestPaid / interest;
+                item.InterestPaidP = interest == 0m ? 0m : interestPaid / interest;
                 item.InterestLeft = interest - interestPaid;
                 item.CapitalPaid = capitalPaid;
             }

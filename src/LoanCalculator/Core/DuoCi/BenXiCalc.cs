@@ -40,7 +40,7 @@ namespace LoanCalculator.Core.DuoCi
         }
         /// <summary>
         /// payment must exceed the first month's interest (loan × monthly rate), or the logarithm
-        /// has no finite value.
+        /// has no finite value. With no interest the term is loan / payment, rounded up.
         /// </summary>
         public static List<MonthlyDetail> GetMonthlyDetails(decimal loan, decimal payment, decimal rate, DateTime date)
         {
@@ -51,7 +51,7 @@ namespace LoanCalculator.Core.DuoCi
             // Math.Log takes no decimal. With loan 100000, rate 6 (r = 0.005) and payment 2000,
             // ln(2000/1500) / ln(1.005) ≈ 57.68, which rounds up to 58.
             double temp = Math.Log((double)payment / ((double)payment - (double)loan * (double)monthlyRate)) / Math.Log(1 + (double)monthlyRate);
-            int months1 = (int)Math.Ceiling(temp);
+            int months1 = monthlyRate == 0m ? (int)Math.Ceiling(loan / payment) : (int)Math.Ceiling(temp);
             decimal b = loan;
             for (int i = 1; i < months1; i++)
             {

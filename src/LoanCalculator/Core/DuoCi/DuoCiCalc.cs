@@ -51,8 +51,8 @@ namespace LoanCalculator.Core.DuoCi
 
         /// <summary>
         /// Rebuilds the schedule for one prepayment. Rows up to and including its month are kept,
-        /// and everything after is replaced by the recomputed remainder. Rows whose balance is
-        /// already zero are not copied.
+        /// and everything after is replaced by the recomputed remainder. A prepayment in no
+        /// instalment's month leaves the schedule as it is.
         /// </summary>
         private static List<MonthlyDetail> NewMethod(decimal rate, int repayMethod, List<MonthlyDetail> detailsUntilPrepay, PrepayInfo item)
         {
@@ -60,8 +60,7 @@ namespace LoanCalculator.Core.DuoCi
             for (int i = 0; i < detailsUntilPrepay.Count; i++)
             {
                 var detail = detailsUntilPrepay[i];
-                if (detail.CapitalLeft > 0m)
-                    list.Add(detail);
+                list.Add(detail);
                 // Only the year and month are compared, so the day is ignored. The prepayment
                 // follows that month's regular payment, since CapitalLeft is the balance after it.
                 if (item.PrepayDate.ToString("yyyy-MM") == detail.Date.ToString("yyyy-MM"))

@@ -52,12 +52,12 @@ namespace LoanCalculator.Core.Model
 		{
 			get
 			{
-				// Only 0 maps to 等额本金; any other value, negatives included, maps to 等额本息.
+				// Only 0 maps to 等额本息; any other value, negatives included, maps to 等额本金.
 				if (RepayMethod != 0)
 				{
-					return "等额本息";
+					return "等额本金";
 				}
-				return "等额本金";
+				return "等额本息";
 			}
 		}
 
