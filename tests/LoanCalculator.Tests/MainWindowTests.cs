@@ -182,6 +182,13 @@ namespace LoanCalculator.Tests
             Assert.Equal(Math.Round(FrmProfessionalLoan.GetPayment(balance, 60, 4.8m), 2), Math.Round(Row(60).Payment, 2));
             // The last month settles what is carried to it, so the principal paid adds up to the loan.
             Assert.Equal(120000m, Math.Round(lv.Items.Cast<ListViewItem>().Sum(i => ((MonthlyPaymentInfo)i.Tag).Capital), 2));
+
+            // At a rate of 0 the balance is repaid in equal parts over the months left.
+            Select(100);
+            balance = Row(100).Capital + Row(100).RemainCapital;
+            Ui.Answer<FrmSetRate>(d => { Ui.Get<TextBox>(d, "txtRate").Text = "0"; Ui.Click(d, "btnOK"); });
+            Ui.Click(form, "toolStripButton4");
+            Assert.Equal(Math.Round(balance / 20, 2), Math.Round(Row(100).Payment, 2));
         }
 
         [Fact]

@@ -143,7 +143,7 @@ namespace LoanCalculator.Forms
             MonthlyPaymentInfo mpi = selectedItem.Tag as MonthlyPaymentInfo;
             decimal eRate = mpi.Rate;
 
-            var frm = new FrmSetRate(eRate);
+            using var frm = new FrmSetRate(eRate);
 
             if (frm.ShowDialog() != DialogResult.OK) 
                 return;

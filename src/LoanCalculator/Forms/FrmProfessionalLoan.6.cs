@@ -13,7 +13,7 @@ namespace LoanCalculator.Forms
             // An item must be selected, because SelectedItems[0] throws otherwise.
             ListViewItem selectedItem = lvMonths.SelectedItems[0];
             MonthlyPaymentInfo selectedInfo = selectedItem.Tag as MonthlyPaymentInfo;
-            FrmSetRepayMethod dialog = new FrmSetRepayMethod(selectedInfo.RepayMethod);
+            using FrmSetRepayMethod dialog = new FrmSetRepayMethod(selectedInfo.RepayMethod);
             if (dialog.ShowDialog() != DialogResult.OK)
             {
                 return;
@@ -121,7 +121,7 @@ namespace LoanCalculator.Forms
                 savedInterest = savedInterest + info.Interest;
             }
 
-            FrmSetPayOff dialog = new FrmSetPayOff(selectedInfo.RemainCapital, savedInterest);
+            using FrmSetPayOff dialog = new FrmSetPayOff(selectedInfo.RemainCapital, savedInterest);
             if (dialog.ShowDialog() != DialogResult.OK)
             {
                 return;

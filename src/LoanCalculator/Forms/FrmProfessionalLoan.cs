@@ -137,6 +137,9 @@ namespace LoanCalculator.Forms
             // Converts the annual percentage to a monthly fraction, so 4.9 becomes 0.049/12 ≈
             // 0.0040833.
             decimal r = rate / 100 / 12;
+            // With no interest the loan is repaid in equal parts.
+            if (r == 0)
+                return loan / month;
 
             decimal jj1 = 1;
 
@@ -147,8 +150,8 @@ namespace LoanCalculator.Forms
                 jj1 *= 1 + r;
             }
 
-            // This is zero when month is 0 or rate is 0, and then the decimal division below
-            // throws DivideByZeroException.
+            // This is zero when month is 0, and then the decimal division below throws
+            // DivideByZeroException.
             decimal jj2 = jj1 - 1;
 
             // Annuity formula loan*r*(1+r)^n/((1+r)^n-1). For example, 100000 over 12 months at 12

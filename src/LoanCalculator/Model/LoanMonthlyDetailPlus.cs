@@ -97,7 +97,7 @@ namespace LoanCalculator.Model
         }
 
         [Category("月供期次详细数据")]
-        [DisplayName("已还利息")]
+        [DisplayName("已还利息百分比")]
         [ReadOnly(true)]
         public string PaidInterestPercent
         {
