@@ -75,6 +75,7 @@ public class CellStyles
         _int32Red = _workbook.CreateCellStyle();
         _int32Red.DataFormat = HSSFDataFormat.GetBuiltinFormat("#,##0");
         _int32Red.Alignment = HorizontalAlignment.Right;
+        _int32Red.SetFont(font);
 
         _double = _workbook.CreateCellStyle();
         _double.DataFormat = HSSFDataFormat.GetBuiltinFormat("#,##0.00");

@@ -36,9 +36,9 @@ namespace LoanCalculator.Presentation.UI.Downloader
             /// <param name="filePath">Та╝т╝ЈтїќТќЄС╗Хт»╝тЄ║Уи»тЙё</param>
             public static void ExportListViewToExcel(LoanDetail loanDetail, ListView listView, string filePath)
             {
-                  // FileMode.Create truncates any existing file at once, but the workbook is only
-                  // written at the end, so an exception before then leaves an empty file behind.
-                  using (FileStream stream = new FileStream(filePath, FileMode.Create, FileAccess.Write))
+                  // The file is emptied only when the workbook is written at the end, so an exception
+                  // before then leaves an existing file as it was.
+                  using (FileStream stream = new FileStream(filePath, FileMode.OpenOrCreate, FileAccess.Write))
                   {
                         var excel = new NPOI.XSSF.UserModel.XSSFWorkbook();
                         var sheet = excel.CreateSheet("УГЂТЊЂУ»ЇУ»ФС╣ЅУ«░У┤д");
@@ -98,6 +98,7 @@ namespace LoanCalculator.Presentation.UI.Downloader
                               sheet.AutoSizeColumn(i);
                         }
 
+                        stream.SetLength(0);
                         excel.Write(stream);
                   }
             }
