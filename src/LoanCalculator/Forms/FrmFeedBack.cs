@@ -5,7 +5,6 @@ using System.Windows.Forms;
 
 namespace LoanCalculator.Forms
 {
-    // Token: 0x02000041 RID: 65
     public class FrmFeedBack : Form
     {
         private IContainer components;

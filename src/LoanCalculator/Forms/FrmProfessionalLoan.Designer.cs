@@ -89,28 +89,28 @@ namespace LoanCalculator.Forms
             this.toolStripButton1.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Text;
             this.toolStripButton1.Name = "toolStripButton1";
             this.toolStripButton1.Text = "贷款参数";
-            this.toolStripButton1.Click += new System.EventHandler(this.BtnFunc1_Click);
+            this.toolStripButton1.Click += new System.EventHandler(this.BtnParameters_Click);
             // 
             // toolStripButton2
             // 
             this.toolStripButton2.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Text;
             this.toolStripButton2.Name = "toolStripButton2";
             this.toolStripButton2.Text = "提前还款";
-            this.toolStripButton2.Click += new System.EventHandler(this.ItemFirst_Click);
+            this.toolStripButton2.Click += new System.EventHandler(this.BtnPrepay_Click);
             // 
             // toolStripButton3
             // 
             this.toolStripButton3.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Text;
             this.toolStripButton3.Name = "toolStripButton3";
             this.toolStripButton3.Text = "一次还清";
-            this.toolStripButton3.Click += new System.EventHandler(this.ItemSecond_Click);
+            this.toolStripButton3.Click += new System.EventHandler(this.BtnPayOff_Click);
             // 
             // toolStripButton4
             // 
             this.toolStripButton4.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Text;
             this.toolStripButton4.Name = "toolStripButton4";
             this.toolStripButton4.Text = "调整利率";
-            this.toolStripButton4.Click += new System.EventHandler(this.ItemThird_Click);
+            this.toolStripButton4.Click += new System.EventHandler(this.BtnRate_Click);
             // 
             // toolStripButton5
             // 
@@ -124,14 +124,14 @@ namespace LoanCalculator.Forms
             this.toolStripButton6.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Text;
             this.toolStripButton6.Name = "toolStripButton6";
             this.toolStripButton6.Text = "备注";
-            this.toolStripButton6.Click += new System.EventHandler(this.ItemFourth_Click);
+            this.toolStripButton6.Click += new System.EventHandler(this.BtnRemarks_Click);
             // 
             // toolStripButton7
             // 
             this.toolStripButton7.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Text;
             this.toolStripButton7.Name = "toolStripButton7";
             this.toolStripButton7.Text = "锁定";
-            this.toolStripButton7.Click += new System.EventHandler(this.btnEdit_Click_1);
+            this.toolStripButton7.Click += new System.EventHandler(this.BtnLock_Click);
             // 
             // toolStripButton8
             // 
@@ -152,7 +152,7 @@ namespace LoanCalculator.Forms
             this.toolStripButton10.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Text;
             this.toolStripButton10.Name = "toolStripButton10";
             this.toolStripButton10.Text = "导入";
-            this.toolStripButton10.Click += new System.EventHandler(this.BtnFunc8_Click);
+            this.toolStripButton10.Click += new System.EventHandler(this.BtnImport_Click);
             // 
             // toolStripButton11
             // 
@@ -210,25 +210,25 @@ namespace LoanCalculator.Forms
             // 
             this.toolStripMenuItem1.Name = "toolStripMenuItem1";
             this.toolStripMenuItem1.Text = "保存方案";
-            this.toolStripMenuItem1.Click += new System.EventHandler(this.BtnFunc2_Click);
+            this.toolStripMenuItem1.Click += new System.EventHandler(this.BtnSaveAs_Click);
             // 
             // toolStripMenuItem2
             // 
             this.toolStripMenuItem2.Name = "toolStripMenuItem2";
             this.toolStripMenuItem2.Text = "打开方案";
-            this.toolStripMenuItem2.Click += new System.EventHandler(this.BtnFunc3_Click);
+            this.toolStripMenuItem2.Click += new System.EventHandler(this.BtnLoadConfig_Click);
             // 
             // toolStripMenuItem4
             // 
             this.toolStripMenuItem4.Name = "toolStripMenuItem4";
             this.toolStripMenuItem4.Text = "导出月供(Excel)";
-            this.toolStripMenuItem4.Click += new System.EventHandler(this.btn_ganerate_func8_Click);
+            this.toolStripMenuItem4.Click += new System.EventHandler(this.BtnExportPaymentsExcel_Click);
             // 
             // toolStripMenuItem5
             // 
             this.toolStripMenuItem5.Name = "toolStripMenuItem5";
             this.toolStripMenuItem5.Text = "导出月供(文本)";
-            this.toolStripMenuItem5.Click += new System.EventHandler(this.BtnFuncCollect_Click);
+            this.toolStripMenuItem5.Click += new System.EventHandler(this.BtnExportPaymentsText_Click);
             // 
             // menuStrip1
             // 

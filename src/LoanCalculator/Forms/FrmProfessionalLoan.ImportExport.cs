@@ -14,7 +14,7 @@ namespace LoanCalculator.Forms
     {
         private void ImportPayments()
         {
-            GetResult();
+            CheckGenerated();
 
             OpenFileDialog openFileDialog = new OpenFileDialog();
             openFileDialog.Filter = "数据文档(*.xls;*.txt)|*.xls;*.txt";
@@ -81,7 +81,7 @@ namespace LoanCalculator.Forms
                 }
             }
 
-            SaveFuncs(null);
+            SaveScheme(null);
             UpdateInterestSummary(lvMonths, toolStripStatusLabel1);
 
             // The count is every non-prepayment row, not only the rows that got an imported
@@ -91,7 +91,7 @@ namespace LoanCalculator.Forms
 
         private void SaveConfigAs()
         {
-            GetResult();
+            CheckGenerated();
 
             var saveFileDialog = new SaveFileDialog();
             saveFileDialog.Filter = "配置文档(*.lc)|*.lc";
@@ -102,7 +102,7 @@ namespace LoanCalculator.Forms
 
             Refresh();
 
-            SaveFuncs(saveFileDialog.FileName);
+            SaveScheme(saveFileDialog.FileName);
         }
 
         private void LoadConfig()
@@ -127,14 +127,14 @@ namespace LoanCalculator.Forms
                 AddLVItem(mpi, lvMonths);
             }
 
-            SaveFuncs(null);
+            SaveScheme(null);
             updateLoanIndexes(lvMonths);
             UpdateInterestSummary(lvMonths, toolStripStatusLabel1);
         }
 
         private void ExportToExcel()
         {
-            GetResult();
+            CheckGenerated();
 
             SaveFileDialog saveFileDialog = new SaveFileDialog();
             saveFileDialog.DefaultExt = ".xls";
@@ -166,7 +166,7 @@ namespace LoanCalculator.Forms
 
         private void ExportToText()
         {
-            GetResult();
+            CheckGenerated();
 
             SaveFileDialog saveFileDialog = new SaveFileDialog();
             saveFileDialog.DefaultExt = ".txt";

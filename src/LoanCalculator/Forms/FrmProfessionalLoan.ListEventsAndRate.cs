@@ -129,7 +129,7 @@ namespace LoanCalculator.Forms
         }
 
         // 设置该月的执行利率
-        private static void UpdatePrepayAmountByEvermoreLoanRate(MonthlyPaymentInfo info, decimal rate)
+        private static void SetRowRate(MonthlyPaymentInfo info, decimal rate)
         {
             info.Rate = rate;
         }
@@ -154,7 +154,7 @@ namespace LoanCalculator.Forms
             foreach (ListViewItem lvi in lvMonths.SelectedItems)
             {
                 var payPlanInfo = lvi.Tag as MonthlyPaymentInfo;
-                UpdatePrepayAmountByEvermoreLoanRate(payPlanInfo, rate);
+                SetRowRate(payPlanInfo, rate);
                 SetLVItem(lvi, payPlanInfo);
             }
 
@@ -165,7 +165,7 @@ namespace LoanCalculator.Forms
                 RecalculateEqualPrincipalFrom(selectedItem);
 
             selectedItem.EnsureVisible();
-            SaveFuncs(null);
+            SaveScheme(null);
             UpdateInterestSummary(lvMonths, toolStripStatusLabel1);
         }
     }

@@ -7,7 +7,7 @@ namespace LoanCalculator.Forms
     public partial class FrmProfessionalLoan : Form
     {
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private void pxJGecbpiD()
+        private void SwitchRepayMethod()
         {
             CheckSelected();
             // An item must be selected, because SelectedItems[0] throws otherwise.
@@ -102,12 +102,12 @@ namespace LoanCalculator.Forms
             }
 
             selectedItem.EnsureVisible();
-            SaveFuncs(null);
+            SaveScheme(null);
             UpdateInterestSummary(lvMonths, toolStripStatusLabel1);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private void PbvGgJGGgq()
+        private void PayOff()
         {
             CheckSelected();
             ListViewItem selectedItem = lvMonths.SelectedItems[0];
@@ -143,7 +143,7 @@ namespace LoanCalculator.Forms
 
             lvMonths.Refresh();
             lvMonths.Focus();
-            SaveFuncs(null);
+            SaveScheme(null);
             UpdateInterestSummary(lvMonths, toolStripStatusLabel1);
         }
     }

@@ -52,7 +52,7 @@ namespace LoanCalculator.Forms
                 item.Tag = mpi;
                 SetLVItem(item, mpi);
                 lvMonths.EndUpdate();
-                SaveFuncs(null);
+                SaveScheme(null);
                 UpdateInterestSummary(lvMonths, toolStripStatusLabel1);
 
                 int countAfter = lvMonths.Items.Count;
@@ -136,7 +136,7 @@ namespace LoanCalculator.Forms
             // Remarks are reapplied from the saved copy because the rebuilt rows are new items.
             ApplyRemarksForListView(lvMonths, dicRemark);
             lvMonths.EndUpdate();
-            SaveFuncs(null);
+            SaveScheme(null);
 
             DateTime prepayDate = mpi.Date;
             decimal prepayAmount = setPrepay.PrepayAmount;
@@ -165,7 +165,7 @@ namespace LoanCalculator.Forms
             Tag = config;
             UpdateConfigNameMenu();
             DoCalculate(config);
-            SaveFuncs(null);
+            SaveScheme(null);
             UpdateInterestSummary(lvMonths, toolStripStatusLabel1);
         }
     }

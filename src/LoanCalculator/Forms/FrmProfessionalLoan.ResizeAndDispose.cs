@@ -10,9 +10,9 @@ namespace LoanCalculator.Forms
     public partial class FrmProfessionalLoan : Form
     {
 
-        private void FrmProfessionalLoan_Paint(object sender, EventArgs e)
+        private void LvMonths_Resize(object sender, EventArgs e)
         {
-            // Runs on every redraw, so the column widths follow each resize.
+            // Runs on every resize of the list, so the column widths follow it.
             Invoke(new Action(UpdateListViewColumnWidths));
         }
 

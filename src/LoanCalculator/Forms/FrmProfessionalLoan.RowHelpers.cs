@@ -84,16 +84,16 @@ namespace LoanCalculator.Forms
             }
         }
 
-        private void ItemFirst_Click(object sender, EventArgs e)
+        private void BtnPrepay_Click(object sender, EventArgs e)
         {
             // Invoke runs the action synchronously on the UI thread, which is already the calling
             // thread for a click handler.
             Invoke(new Action(() => Utils.Common.ExecuteAction(this, SetPrepay)));
         }
 
-        private void ItemSecond_Click(object sender, EventArgs e)
+        private void BtnPayOff_Click(object sender, EventArgs e)
         {
-            Invoke(new Action(() => Utils.Common.ExecuteAction(this, PbvGgJGGgq)));
+            Invoke(new Action(() => Utils.Common.ExecuteAction(this, PayOff)));
         }
 
         // 按行号重新编号各期序号
@@ -125,7 +125,7 @@ namespace LoanCalculator.Forms
             }
         }
 
-        private void ItemThird_Click(object sender, EventArgs e)
+        private void BtnRate_Click(object sender, EventArgs e)
         {
             Invoke(new Action(() => Utils.Common.ExecuteAction(this, ResetLoanRate)));
         }
@@ -184,7 +184,7 @@ namespace LoanCalculator.Forms
             }
         }
 
-        private void ItemFourth_Click(object sender, EventArgs e)
+        private void BtnRemarks_Click(object sender, EventArgs e)
         {
             Invoke(new Action(() => Utils.Common.ExecuteAction(this, EditRemarks)));
         }

@@ -119,18 +119,18 @@ namespace LoanCalculator.Forms
 
         #region 处理函数调用
 
-        private void SaveFuncs(string path = null)
+        private void SaveScheme(string path = null)
         {
             // Picks the lowest N whose N.json is absent. With 1 and 3 present, 2 is chosen, so
             // gaps are reused.
             if (path == null)
             {
                 int serialNum = 1;
-                path = Path.Combine(_funcsPath, serialNum + ".json");
+                path = Path.Combine(_schemePath, serialNum + ".json");
                 while (File.Exists(path))
                 {
                     serialNum++;
-                    path = Path.Combine(_funcsPath, serialNum + ".json");
+                    path = Path.Combine(_schemePath, serialNum + ".json");
                 }
             }
 
@@ -154,19 +154,19 @@ namespace LoanCalculator.Forms
 
         #region 函数调用
 
-        private void BtnFunc8_Click(object sender, EventArgs e) { Common.ExecuteAction(this, () => ImportPayments()); }
+        private void BtnImport_Click(object sender, EventArgs e) { Common.ExecuteAction(this, () => ImportPayments()); }
 
-        private void btn_ganerate_func8_Click(object sender, EventArgs e) { Common.ExecuteAction(this, () => ExportToExcel()); }
+        private void BtnExportPaymentsExcel_Click(object sender, EventArgs e) { Common.ExecuteAction(this, () => ExportToExcel()); }
 
-        private void BtnFunc1_Click(object sender, EventArgs e) { Common.ExecuteAction(this, () => SetLoanParameters()); }
+        private void BtnParameters_Click(object sender, EventArgs e) { Common.ExecuteAction(this, () => SetLoanParameters()); }
 
-        private void BtnFuncCollect_Click(object sender, EventArgs e) { Common.ExecuteAction(this, () => ExportToText()); }
+        private void BtnExportPaymentsText_Click(object sender, EventArgs e) { Common.ExecuteAction(this, () => ExportToText()); }
 
-        private void BtnFunc2_Click(object sender, EventArgs e) { Common.ExecuteAction(this, () => SaveConfigAs()); }
+        private void BtnSaveAs_Click(object sender, EventArgs e) { Common.ExecuteAction(this, () => SaveConfigAs()); }
 
-        private void BtnFunc3_Click(object sender, EventArgs e) { Common.ExecuteAction(this, () => LoadConfig()); }
+        private void BtnLoadConfig_Click(object sender, EventArgs e) { Common.ExecuteAction(this, () => LoadConfig()); }
 
-        private void btnEdit_Click_1(object sender, EventArgs e) { Common.ExecuteAction(this, () => LockListViewItems(lvMonths)); }
+        private void BtnLock_Click(object sender, EventArgs e) { Common.ExecuteAction(this, () => LockListViewItems(lvMonths)); }
 
         private void BtnUndo_Click(object sender, EventArgs e) { Common.ExecuteAction(this, () => LoadPreviousScheme()); }
 
@@ -241,7 +241,7 @@ namespace LoanCalculator.Forms
         /// <summary>
         /// 检查是否已生成表格
         /// </summary>
-        private void GetResult()
+        private void CheckGenerated()
         {
             if (lvMonths.Items.Count == 0)
             {
@@ -255,7 +255,7 @@ namespace LoanCalculator.Forms
         private void CheckSelected()
         {
             // An empty list reports "生成表格" before any selection check.
-            GetResult();
+            CheckGenerated();
             if (lvMonths.SelectedItems.Count == 0)
             {
                 throw new Exception("请先选择一行");

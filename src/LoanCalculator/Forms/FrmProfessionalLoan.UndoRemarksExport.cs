@@ -18,7 +18,7 @@ namespace LoanCalculator.Forms
         /// </summary>
         private void LoadPreviousScheme()
         {
-            var files = Directory.GetFiles(_funcsPath, "*.json", SearchOption.TopDirectoryOnly);
+            var files = Directory.GetFiles(_schemePath, "*.json", SearchOption.TopDirectoryOnly);
             // Every .json file in this folder must be named by an integer only; any other name
             // makes Convert.ToInt32 throw.
             int maxIndex = 1;
@@ -36,11 +36,11 @@ namespace LoanCalculator.Forms
                 return;
             }
             this.Refresh();
-            var json = (string)Path.Combine(_funcsPath, maxIndex.ToString() + ".json");
+            var json = (string)Path.Combine(_schemePath, maxIndex.ToString() + ".json");
             File.Delete(json);
             // Rescan after the delete. For example, with 1, 2 and 3 present, 3.json is removed and
             // 2.json is loaded.
-            files = Directory.GetFiles(_funcsPath, "*.json", SearchOption.TopDirectoryOnly);
+            files = Directory.GetFiles(_schemePath, "*.json", SearchOption.TopDirectoryOnly);
             maxIndex = 1;
             foreach (var item in files)
             {
@@ -48,7 +48,7 @@ namespace LoanCalculator.Forms
                 if (maxIndex < index)
                     maxIndex = index;
             }
-            json = (string)Path.Combine(_funcsPath, maxIndex.ToString() + ".json");
+            json = (string)Path.Combine(_schemePath, maxIndex.ToString() + ".json");
             // If 1.json is missing, the list keeps its current rows.
             if (File.Exists(json))
             {
@@ -91,7 +91,7 @@ namespace LoanCalculator.Forms
                 item.Tag = info;
                 SetLVItem(item, info);
             }
-            SaveFuncs(null);
+            SaveScheme(null);
         }
 
         /// <summary>
@@ -99,7 +99,7 @@ namespace LoanCalculator.Forms
         /// </summary>
         private void ExportExcel()
         {
-            GetResult();
+            CheckGenerated();
             System.Windows.Forms.SaveFileDialog saveFileDialog = new System.Windows.Forms.SaveFileDialog();
             saveFileDialog.FileName = "还款明细表";
             saveFileDialog.Filter = "Excel文档(*.xlsx)|*.xlsx";

@@ -13,9 +13,9 @@ namespace LoanCalculator.Forms
     public partial class FrmProfessionalLoan : Form
     {
         /// <summary>
-        /// 当前文件路径
+        /// 当前方案文件夹
         /// </summary>
-        public string _funcsPath;
+        public string _schemePath;
         private Random random = new Random();
         public int? _lastSelectedIndex;
         private IContainer components = null;
@@ -90,7 +90,7 @@ namespace LoanCalculator.Forms
 
         private void Method_Click(object sender, EventArgs e)
         {
-            LoanCalculator.Utils.Common.ExecuteAction(this, new Action(this.pxJGecbpiD));
+            LoanCalculator.Utils.Common.ExecuteAction(this, new Action(this.SwitchRepayMethod));
         }
 
         #endregion
@@ -191,7 +191,7 @@ namespace LoanCalculator.Forms
 
             this.UpdateListViewColumnWidths();
 
-            this.lvMonths.Resize += new EventHandler(this.FrmProfessionalLoan_Paint);
+            this.lvMonths.Resize += new EventHandler(this.LvMonths_Resize);
             this.lvMonths.MouseDoubleClick += new MouseEventHandler(this.LvMonthlyDetail_MouseDoubleClick);
             // Lets the form see key presses before the focused control does.
             this.KeyPreview = true;
@@ -291,16 +291,16 @@ namespace LoanCalculator.Forms
             this.toolStripStatusLabel7.Text = string.Empty;
             this.menuStrip1.Visible = false;
 
-            DateTime invok = DateTime.Now;
+            DateTime now = DateTime.Now;
             // Next's upper bound is exclusive, so num is in 1000..9998. It is joined to a
             // timestamp in seconds, so two starts in the same second still get different paths
             // unless the numbers repeat.
             int num = random.Next(1000, 9999);
-            // The file name is "{num}_{yyyyMMddHHmmss}" under the startup folder.
-            this._funcsPath = Path.Combine(Application.StartupPath, string.Format("{0}_{1}", num.ToString(), invok.ToString("yyyyMMddHHmmss")));
+            // The folder name is "{num}_{yyyyMMddHHmmss}" under the startup folder.
+            this._schemePath = Path.Combine(Application.StartupPath, string.Format("{0}_{1}", num.ToString(), now.ToString("yyyyMMddHHmmss")));
 
             // The path is assigned before this call so it receives the new value.
-            Directory.CreateDirectory(this._funcsPath);
+            Directory.CreateDirectory(this._schemePath);
 
             this.toolStripStatusLabel1.Text = string.Empty;
             this.toolStripMenuItem3.Text = string.Empty;

@@ -30,18 +30,18 @@ namespace LoanCalculator.Model
             UpdateInfo ui = new UpdateInfo();
             // Enforced becomes true only when the captured text is "true" in any letter case. A
             // missing or different value leaves it false.
-            var enforcedString = ParUtoexPQ(josn, "\"enforced\":(.+?),");
+            var enforcedString = MatchGroupValue(josn, "\"enforced\":(.+?),");
             var isEnforced = (enforcedString.ToLower() == "true") ? true : false;
             ui.Enforced = isEnforced;
             // The patterns expect compact JSON: caption and message followed by a comma, and url
             // last before the closing brace.
-            ui.Caption = ParUtoexPQ(josn, "\"caption\":\"(.+?)\",");
-            ui.Message = ParUtoexPQ(josn, "\"message\":\"(.+?)\",");
-            ui.Url = ParUtoexPQ(josn, "\"url\":\"(.+?)\"}");
+            ui.Caption = MatchGroupValue(josn, "\"caption\":\"(.+?)\",");
+            ui.Message = MatchGroupValue(josn, "\"message\":\"(.+?)\",");
+            ui.Url = MatchGroupValue(josn, "\"url\":\"(.+?)\"}");
             return ui;
         }
 
-        private static string ParUtoexPQ(string node, string regular)
+        private static string MatchGroupValue(string node, string regular)
         {
             Regex rg = default(Regex);
             Match m = default(Match);
