@@ -24,8 +24,7 @@ namespace LoanCalculator.Configs
                 string folder = Path.Combine(System.Windows.Forms.Application.StartupPath, "configs");
 
                 DirectoryInfo dirInfo = new DirectoryInfo(folder);
-                bool exists = dirInfo.Exists;
-                if (!exists)
+                if (!dirInfo.Exists)
                     Directory.CreateDirectory(folder);
 
                 // An explicit fn is written as given. The configs folder is still created.
@@ -58,8 +57,7 @@ namespace LoanCalculator.Configs
                 {
                     //读取
                     string json = File.ReadAllText(fn, Encoding.UTF8);
-                    T r = JsonConvert.DeserializeObject<T>(json);
-                    return r;
+                    return JsonConvert.DeserializeObject<T>(json);
                 }
                 else
                     return defaultObj;

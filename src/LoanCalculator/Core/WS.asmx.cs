@@ -30,33 +30,27 @@ namespace LoanCalculator.Core
         [WebMethod]
         public decimal[] GetLoans(decimal payment, int month, decimal rate)
         {
-            decimal loan = 0;
-            decimal loanX = 0;
-            loan = _benJinLord.GetLoan(payment, month, rate);
-            loanX = _benxiLord.GetLoan(payment, month, rate);
+            decimal loan = _benJinLord.GetLoan(payment, month, rate);
+            decimal loanX = _benxiLord.GetLoan(payment, month, rate);
             // Index 0 holds the _benJinLord result and index 1 the _benxiLord result. This is the
             // reverse of repayMethod numbering. GetRates and GetMonths use the same order.
-            return new decimal[] { loan, loanX }.ToArray();
+            return new decimal[] { loan, loanX };
         }
 
         [WebMethod]
         public decimal[] GetRates(decimal loan, decimal payment, int month)
         {
-            decimal rate = 0;
-            decimal rateX = 0;
-            rate = _benJinLord.GetRate(loan, payment, month);
-            rateX = _benxiLord.GetRate(loan, payment, month);
-            return new decimal[] { rate, rateX }.ToArray();
+            decimal rate = _benJinLord.GetRate(loan, payment, month);
+            decimal rateX = _benxiLord.GetRate(loan, payment, month);
+            return new decimal[] { rate, rateX };
         }
 
         [WebMethod]
         public int[] GetMonths(decimal loan, decimal payment, decimal rate)
         {
-            int month = 0;
-            int monthX = 0;
-            month = _benJinLord.GetMonth(loan, payment, rate);
-            monthX = _benxiLord.GetMonth(loan, payment, rate);
-            return new int[] { month, monthX }.ToArray();
+            int month = _benJinLord.GetMonth(loan, payment, rate);
+            int monthX = _benxiLord.GetMonth(loan, payment, rate);
+            return new int[] { month, monthX };
         }
 
         [WebMethod]
@@ -93,8 +87,6 @@ namespace LoanCalculator.Core
 
 
             ILoanCalc cal;
-            List<LoanMonthlyDetail> details;
-            LoanDetail detail;
 
             // repayMethod 0 selects _benxiLord and any other value selects _benJinLord. GetNewLoan
             // and the partial-prepayment branch use the same mapping.
@@ -106,20 +98,17 @@ namespace LoanCalculator.Core
             {
                 cal = this._benJinLord;
             }
-            detail = (LoanDetail)cal.Calc(loan, month, rate);
-            details = cal.GetLoanMonthlyDetails(loan, month, rate, contract);
+            LoanDetail detail = cal.Calc(loan, month, rate);
+            List<LoanMonthlyDetail> details = cal.GetLoanMonthlyDetails(loan, month, rate, contract);
 
 
-            bool isFound;
-            LoanMonthlyDetail md;
-            DateTime pd;
-            isFound = false;
-            md = null;
+            bool isFound = false;
+            LoanMonthlyDetail md = null;
             // Only year and month are compared, so the day of prepayDate is ignored and the first
             // row in that month is taken.
             foreach (var item in details)
             {
-                pd = item.Date;
+                DateTime pd = item.Date;
                 if (pd.Year != prepay.Year)
                 {
                     continue;
@@ -233,10 +222,9 @@ namespace LoanCalculator.Core
         [WebMethod]
         public NewLoanDetail GetNewLoan(int repayMethod, decimal loan, decimal rate, DateTime date, int month = 0, decimal payment = 0)
         {
-            NewLoanDetail result;
             List<DuoCi.MonthlyDetail> details;
 
-            result = new NewLoanDetail(repayMethod, loan, rate, date, month, payment);
+            NewLoanDetail result = new NewLoanDetail(repayMethod, loan, rate, date, month, payment);
             if (repayMethod == 0)
             {
                 // A positive month fixes the term. Otherwise payment drives the schedule and its

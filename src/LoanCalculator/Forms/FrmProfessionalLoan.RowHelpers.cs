@@ -13,10 +13,8 @@ namespace LoanCalculator.Forms
     public partial class FrmProfessionalLoan : Form
     {
         // 从指定行开始按等额本息重新计算后续各期，最后一期单独结算
-        private static void RecalculateEqualInstallmentFrom(object listViewItem, object paymentInfo)
+        private static void RecalculateEqualInstallmentFrom(ListViewItem startItem, MonthlyPaymentInfo startInfo)
         {
-            ListViewItem startItem = (ListViewItem)listViewItem;
-            MonthlyPaymentInfo startInfo = (MonthlyPaymentInfo)paymentInfo;
             ListView listView = startItem.ListView;
             ListViewItem lastItem = listView.Items[listView.Items.Count - 1];
             MonthlyPaymentInfo lastInfo = lastItem.Tag as MonthlyPaymentInfo;
@@ -62,9 +60,8 @@ namespace LoanCalculator.Forms
         }
 
         // 从指定行开始按等额本金重新计算后续各期的利息和月供
-        private static void RecalculateEqualPrincipalFrom(object listViewItem)
+        private static void RecalculateEqualPrincipalFrom(ListViewItem startItem)
         {
-            ListViewItem startItem = (ListViewItem)listViewItem;
             for (int i = startItem.Index; i < startItem.ListView.Items.Count; i++)
             {
                 ListViewItem item = startItem.ListView.Items[i];
@@ -145,10 +142,10 @@ namespace LoanCalculator.Forms
         /// <summary>
         /// 将利率、备注从ListView提取成字典
         /// </summary>
-        private static Dictionary<DateTime, decimal> ExtractRatesFromListView(object listView)
+        private static Dictionary<DateTime, decimal> ExtractRatesFromListView(ListView listView)
         {
             var rates = new Dictionary<DateTime, decimal>();
-            foreach (ListViewItem item in ((ListView)listView).Items)
+            foreach (ListViewItem item in listView.Items)
             {
                 var paymentInfo = item.Tag as MonthlyPaymentInfo;
                 // The key drops the day so that rows match by month. Two rows in the same month
@@ -158,10 +155,10 @@ namespace LoanCalculator.Forms
             }
             return rates;
         }
-        private static Dictionary<DateTime, string> ExtractRemarksFromListView(object listView)
+        private static Dictionary<DateTime, string> ExtractRemarksFromListView(ListView listView)
         {
             var remarks = new Dictionary<DateTime, string>();
-            foreach (ListViewItem item in ((ListView)listView).Items)
+            foreach (ListViewItem item in listView.Items)
             {
                 var paymentInfo = item.Tag as MonthlyPaymentInfo;
                 var paymentDate = new DateTime(paymentInfo.Date.Year, paymentInfo.Date.Month, 1); // 使用年月作为键
@@ -169,9 +166,9 @@ namespace LoanCalculator.Forms
             }
             return remarks;
         }
-        private static void ApplyRemarksForListView(object listView, Dictionary<DateTime, string> remarks)
+        private static void ApplyRemarksForListView(ListView listView, Dictionary<DateTime, string> remarks)
         {
-            foreach (ListViewItem item in ((ListView)listView).Items)
+            foreach (ListViewItem item in listView.Items)
             {
                 var paymentInfo = item.Tag as MonthlyPaymentInfo;
                 var paymentDate = new DateTime(paymentInfo.Date.Year, paymentInfo.Date.Month, 1); // 使用年月作为键

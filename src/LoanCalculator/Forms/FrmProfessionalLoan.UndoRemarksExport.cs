@@ -36,8 +36,8 @@ namespace LoanCalculator.Forms
                 return;
             }
             this.Refresh();
-            var json = (string)Path.Combine(_schemePath, maxIndex.ToString() + ".json");
-            File.Delete(json);
+            var file = Path.Combine(_schemePath, maxIndex.ToString() + ".json");
+            File.Delete(file);
             // Rescan after the delete. For example, with 1, 2 and 3 present, 3.json is removed and
             // 2.json is loaded.
             files = Directory.GetFiles(_schemePath, "*.json", SearchOption.TopDirectoryOnly);
@@ -48,11 +48,11 @@ namespace LoanCalculator.Forms
                 if (maxIndex < index)
                     maxIndex = index;
             }
-            json = (string)Path.Combine(_schemePath, maxIndex.ToString() + ".json");
+            file = Path.Combine(_schemePath, maxIndex.ToString() + ".json");
             // If 1.json is missing, the list keeps its current rows.
-            if (File.Exists(json))
+            if (File.Exists(file))
             {
-                var txtInfo = File.ReadAllText(json, Encoding.UTF8);
+                var txtInfo = File.ReadAllText(file, Encoding.UTF8);
                 var info = Newtonsoft.Json.JsonConvert.DeserializeObject<CustomParameters>(txtInfo);
                 this.Tag = info.Configinfo;
                 this.lvMonths.Items.Clear();

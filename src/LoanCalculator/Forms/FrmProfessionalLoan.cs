@@ -141,23 +141,22 @@ namespace LoanCalculator.Forms
             if (r == 0)
                 return loan / month;
 
-            decimal jj1 = 1;
+            decimal growth = 1;
 
             // The power is built by repeated multiplication in decimal, so it costs one step per
             // month.
             for (int i = 0; i < month; i++)
             {
-                jj1 *= 1 + r;
+                growth *= 1 + r;
             }
 
             // This is zero when month is 0, and then the decimal division below throws
             // DivideByZeroException.
-            decimal jj2 = jj1 - 1;
+            decimal growthLessOne = growth - 1;
 
             // Annuity formula loan*r*(1+r)^n/((1+r)^n-1). For example, 100000 over 12 months at 12
             // gives r = 0.01, (1.01)^12 ≈ 1.126825 and a payment of about 8884.88.
-            decimal jj3 = loan * r * jj1 / jj2;
-            return jj3;
+            return loan * r * growth / growthLessOne;
         }
         #endregion
 

@@ -25,33 +25,27 @@ namespace LoanCalculator.Model
         /// </summary>
         public string Url { get; set; }
 
-        public static UpdateInfo Parse(string josn)
+        public static UpdateInfo Parse(string json)
         {
             UpdateInfo ui = new UpdateInfo();
             // Enforced becomes true only when the captured text is "true" in any letter case. A
             // missing or different value leaves it false.
-            var enforcedString = MatchGroupValue(josn, "\"enforced\":(.+?),");
-            var isEnforced = (enforcedString.ToLower() == "true") ? true : false;
-            ui.Enforced = isEnforced;
+            var enforcedString = MatchGroupValue(json, "\"enforced\":(.+?),");
+            ui.Enforced = enforcedString.ToLower() == "true";
             // The patterns expect compact JSON: caption and message followed by a comma, and url
             // last before the closing brace.
-            ui.Caption = MatchGroupValue(josn, "\"caption\":\"(.+?)\",");
-            ui.Message = MatchGroupValue(josn, "\"message\":\"(.+?)\",");
-            ui.Url = MatchGroupValue(josn, "\"url\":\"(.+?)\"}");
+            ui.Caption = MatchGroupValue(json, "\"caption\":\"(.+?)\",");
+            ui.Message = MatchGroupValue(json, "\"message\":\"(.+?)\",");
+            ui.Url = MatchGroupValue(json, "\"url\":\"(.+?)\"}");
             return ui;
         }
 
         private static string MatchGroupValue(string node, string regular)
         {
-            Regex rg = default(Regex);
-            Match m = default(Match);
-            string s = default(string);
-            rg = new Regex(regular);
-            m = rg.Match(node);
+            Match m = new Regex(regular).Match(node);
             // Each pattern captures its value as group 1; a failed match yields an empty string,
             // not null.
-            s = m.Groups[1].Value.Trim();
-            return s;
+            return m.Groups[1].Value.Trim();
         }
     }
 }

@@ -51,7 +51,6 @@ namespace LoanCalculator.Utils
 			HttpWebResponse response = null;
 			StreamReader sr = null;
 			string htmlSource;
-			string myEncoding;
 
 			// Setting SecurityProtocol is process-wide, so after the first HTTPS fetch every later
 			// request in the process offers only TLS 1.2.
@@ -60,7 +59,7 @@ namespace LoanCalculator.Utils
 			{
 				ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls12;
 			}
-			request = (HttpWebRequest)WebRequest.Create(Url.ToString());
+			request = (HttpWebRequest)WebRequest.Create(Url);
 			request.ServicePoint.Expect100Continue = true;
 			request.Method = "GET";
 			// Timeout is in milliseconds, so the default allows one second; a timeout or HTTP
@@ -76,8 +75,7 @@ namespace LoanCalculator.Utils
 				htmlSource = sr.ReadToEnd();
 				sr.Close();
 			}
-			myEncoding = htmlSource;
-			return myEncoding;
+			return htmlSource;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -89,7 +87,7 @@ namespace LoanCalculator.Utils
 			}
 			// From a worker thread this re-enters itself on the UI thread through Invoke and
 			// blocks until the user closes the box.
-			return owner.InvokeRequired ? (DialogResult)((Control)owner).Invoke(new Func<DialogResult>(() => ShowMessageBox(owner, message, caption, buttons, icon))) : MessageBox.Show(owner, message, caption, buttons, icon);
+			return owner.InvokeRequired ? (DialogResult)owner.Invoke(new Func<DialogResult>(() => ShowMessageBox(owner, message, caption, buttons, icon))) : MessageBox.Show(owner, message, caption, buttons, icon);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]

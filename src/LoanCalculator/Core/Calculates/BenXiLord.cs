@@ -15,23 +15,20 @@ namespace LoanCalculator.Core.Calculates
             // Without a date the schedule starts today, and row i is dated i months after the
             // start.
             DateTime d = DateTime.Now.Date;
-            DateTime? nullable;
-            bool flag = date != null;
-            if (flag)
+            if (date != null)
             {
-                nullable = date;
-                d = nullable.Value;
+                d = date.Value;
             }
             List<Model.LoanMonthlyDetail> list = new List<Model.LoanMonthlyDetail>();
             // This converts an annual percent to a monthly fraction, e.g. 6 gives 0.005.
-            decimal num = rate / 100.0M / 12.0M;
-            decimal num2 = GetPayment(loan, month, num);
+            decimal monthlyRate = rate / 100.0M / 12.0M;
+            decimal payment = GetPayment(loan, month, monthlyRate);
             // This total is rounded to cents while the running sums below are not, so the last
             // RemainInterest can be a rounding remainder rather than zero.
-            decimal num3 = Calc(loan, month, rate).Interest;
-            decimal num4 = loan;
-            decimal num5 = 0M;
-            decimal num6 = 0M;
+            decimal totalInterest = Calc(loan, month, rate).Interest;
+            decimal remainCapital = loan;
+            decimal paidCapital = 0M;
+            decimal paidInterest = 0M;
             for (int i = 1; i <= month; i++)
             {
                 Model.LoanMonthlyDetail item = new Model.LoanMonthlyDetail();
@@ -39,60 +36,58 @@ namespace LoanCalculator.Core.Calculates
                 item.Date = d.AddMonths(i);
                 // Year is 1-based: months 1–12 give year 1, and month 13 gives year 2.
                 item.Year = item.Index / 12;
-                bool flag2 = item.Index % 12 > 0;
-                bool flag3 = flag2;
-                if (flag3)
+                if (item.Index % 12 > 0)
                 {
                     item.Year++;
                 }
-                decimal num7 = num4 * num;
-                decimal num8 = num2 - num7;
-                item.Payment = num2;
-                item.Capital = num8;
-                item.Interest = num7;
-                num5 += num8;
-                num6 += num7;
-                num4 -= num8;
-                item.PaidCapital = num5;
-                item.PaidInterest = num6;
-                item.PaidInterestPercent = num3 == 0M ? 0M : num6 / num3;
-                item.RemainCapital = num4;
+                decimal interest = remainCapital * monthlyRate;
+                decimal capital = payment - interest;
+                item.Payment = payment;
+                item.Capital = capital;
+                item.Interest = interest;
+                paidCapital += capital;
+                paidInterest += interest;
+                remainCapital -= capital;
+                item.PaidCapital = paidCapital;
+                item.PaidInterest = paidInterest;
+                item.PaidInterestPercent = totalInterest == 0M ? 0M : paidInterest / totalInterest;
+                item.RemainCapital = remainCapital;
                 item.RemainMonths = month - i;
-                item.RemainInterest = num3 - item.PaidInterest;
+                item.RemainInterest = totalInterest - item.PaidInterest;
                 list.Add(item);
             }
             return list;
         }
         public Model.LoanDetail Calc(decimal loan, int month, decimal rate)
         {
-            decimal value = rate / 100.0M / 12.0M;
+            decimal monthlyRate = rate / 100.0M / 12.0M;
             Model.LoanDetail loanDetail = new Model.LoanDetail();
             loanDetail.RepayMethod = 0;
             loanDetail.Loan = loan;
             loanDetail.Month = month;
             loanDetail.Rate = rate;
-            decimal loan2 = GetPayment(loan, month, value);
-            loanDetail.FirstMonth = Common.Round(loan2, 2);
-            loanDetail.LastMonth = Common.Round(loan2, 2);
+            decimal payment = GetPayment(loan, month, monthlyRate);
+            loanDetail.FirstMonth = Common.Round(payment, 2);
+            loanDetail.LastMonth = Common.Round(payment, 2);
             loanDetail.Reduce = 0M;
-            decimal num = CalcInterest(month, value, loan, loan2);
-            loanDetail.Interest = Common.Round(num, 2);
+            decimal interest = CalcInterest(month, monthlyRate, loan, payment);
+            loanDetail.Interest = Common.Round(interest, 2);
             loanDetail.Total = Common.Round(loanDetail.Loan + loanDetail.Interest, 2);
             return loanDetail;
         }
         private decimal CalcInterest(int month, decimal monthlyRate, decimal loan, decimal payment)
         {
-            decimal num = loan;
-            decimal num2 = 0M;
-            int num3 = 1;
-            while (num3 <= month)
+            decimal remainCapital = loan;
+            decimal totalInterest = 0M;
+            int i = 1;
+            while (i <= month)
             {
-                decimal d = num * monthlyRate;
-                num -= payment - d;
-                num2 += d;
-                num3++;
+                decimal interest = remainCapital * monthlyRate;
+                remainCapital -= payment - interest;
+                totalInterest += interest;
+                i++;
             }
-            return num2;
+            return totalInterest;
         }
         /// <summary>
         /// Annuity payment loan*r*(1+r)^n/((1+r)^n-1), e.g. 120000 over 12 months at r 0.01 gives
@@ -102,54 +97,50 @@ namespace LoanCalculator.Core.Calculates
         {
             if (monthlyRate == 0M)
                 return loan / month;
-            decimal num2 = 1M;
+            decimal growth = 1M;
             int i = 0;
             while (i < month)
             {
-                num2 *= 1M + monthlyRate;
+                growth *= 1M + monthlyRate;
                 i++;
             }
-            decimal num3 = loan * monthlyRate * num2;
-            return num3 / (num2 - 1M);
+            return loan * monthlyRate * growth / (growth - 1M);
         }
         public decimal GetLoan(decimal payment, int months, decimal rate)
         {
-            bool flag = months <= 0;
-            if (flag)
+            if (months <= 0)
             {
                 throw new ArgumentException("年限必须大于0");
             }
-            bool flag2 = rate < 0M;
-            if (flag2)
+            if (rate < 0M)
             {
                 throw new ArgumentException("参数错误");
             }
-            decimal d = rate / 100M / 12M;
-            bool flag3 = d == 0M;
-            if (flag3)
+            decimal monthlyRate = rate / 100M / 12M;
+            if (monthlyRate == 0M)
             {
                 // With no interest the loan is just the sum of the payments.
                 return payment * months;
             }
-            double pow = Math.Pow((double)(1M + d), months);
-            decimal num = payment * ((decimal)pow - 1M) / (d * (decimal)pow);
-            return Math.Round(num, 2, MidpointRounding.AwayFromZero);
+            double pow = Math.Pow((double)(1M + monthlyRate), months);
+            decimal loan = payment * ((decimal)pow - 1M) / (monthlyRate * (decimal)pow);
+            return Math.Round(loan, 2, MidpointRounding.AwayFromZero);
         }
         public decimal GetRate(decimal loan, decimal payment, int month)
         {
-            decimal num = (Model.LoanRate.Calc(month, payment, loan) * 12M) * 100M;
-            return Math.Round(num, 5, MidpointRounding.AwayFromZero);
+            decimal annualRate = Model.LoanRate.Calc(month, payment, loan) * 12M * 100M;
+            return Math.Round(annualRate, 5, MidpointRounding.AwayFromZero);
         }
         public int GetMonth(decimal loan, decimal payment, decimal rate)
         {
-            decimal num = rate / 100M / 12M;
-            if (num == 0M)
+            decimal monthlyRate = rate / 100M / 12M;
+            if (monthlyRate == 0M)
                 return (int)Math.Ceiling(loan / payment);
-            // The payment must exceed the first month's interest loan*num, or the ratio has no
-            // positive log. Math.Ceiling counts a final partial month as a whole one.
-            decimal d = payment / (payment - loan * num);
-            decimal newBase = 1.0M + num;
-            return (int)Math.Ceiling(DecimalMath.Log(d, newBase));
+            // The payment must exceed the first month's interest loan*monthlyRate, or the ratio has
+            // no positive log. Math.Ceiling counts a final partial month as a whole one.
+            decimal ratio = payment / (payment - loan * monthlyRate);
+            decimal newBase = 1.0M + monthlyRate;
+            return (int)Math.Ceiling(DecimalMath.Log(ratio, newBase));
         }
     }
 }

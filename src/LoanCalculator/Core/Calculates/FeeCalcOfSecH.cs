@@ -14,9 +14,7 @@ namespace LoanCalculator.Core.Calculates
               double newPrice, double oldPrice)
         {
             #region
-            FeeDetailOfSecH fee = null;
-
-            fee = new FeeDetailOfSecH();
+            FeeDetailOfSecH fee = new FeeDetailOfSecH();
 
             // 契税
             CalcHouseTax(fee, count, houseArea, newPrice);

@@ -20,18 +20,18 @@ namespace LoanCalculator.Core.DuoCi
 		{
 			get
 			{
-                int num = 0;
+                int year = 0;
 				// Index counts instalments from 1, so months 1 to 12 fall in year 1 and month 12
 				// must not roll over: Index 12 gives 1, Index 13 gives 2. Index 0 gives 0.
 				if (this.Index % 12 == 0)
 				{
-					num = this.Index / 12;
+					year = this.Index / 12;
 				}
 				else
 				{
-					num = this.Index / 12 + 1;
+					year = this.Index / 12 + 1;
 				}
-				return num;
+				return year;
 			}
 		}
 
