@@ -65,7 +65,7 @@ namespace LoanCalculator.Utils
 			// Timeout is in milliseconds, so the default allows one second; a timeout or HTTP
 			// error surfaces as a WebException to the caller.
 			request.Timeout = timeout;
-			request.ContentType = "myApplication/x-www-form-urlencoded";
+			request.ContentType = "application/x-www-form-urlencoded";
 			request.UserAgent = "Opera/9.25 (Windows NT 5.1; U; en)";
 			request.KeepAlive = true;
 			// The body is always decoded as UTF-8, whatever charset the server declares.
