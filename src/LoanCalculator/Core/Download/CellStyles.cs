@@ -61,10 +61,10 @@ public class CellStyles
         // One font object is shared by every style that calls SetFont with it, so changing its
         // properties changes all of those styles.
         var font = _workbook.CreateFont();
-        font.Color = 10;
+        font.Color = IndexedColors.Red.Index;
 
         var fontBlue = _workbook.CreateFont();
-        fontBlue.Color = 12;
+        fontBlue.Color = IndexedColors.Blue.Index;
 
         _int32 = _workbook.CreateCellStyle();
         // GetBuiltinFormat only looks up the index of a format built into the file format. It adds
