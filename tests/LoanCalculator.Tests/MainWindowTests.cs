@@ -31,7 +31,7 @@ namespace LoanCalculator.Tests
             Ui.Answer<FrmGeneralLoanParameters>(d =>
             {
                 Ui.Get<TextBox>(d, "txtLoan").Text = "120000";
-                Ui.Get<ComboBox>(d, "cboRateType").SelectedIndex = 10;
+                Ui.Get<ComboBox>(d, "cboTerm").SelectedIndex = 10;
                 Ui.Get<TextBox>(d, "txtRate").Text = "6";
                 Ui.Get<TextBox>(d, "txtYear").Text = "2024";
                 Ui.Get<TextBox>(d, "txtMonth").Text = "1";

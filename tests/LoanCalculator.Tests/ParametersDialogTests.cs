@@ -16,7 +16,7 @@ namespace LoanCalculator.Tests
             {
                 f.Show();
                 Assert.Equal(new[] { "1000000", "4.05" }, new[] { Find(f, "txtLoan").Text, Find(f, "txtRate").Text });
-                var term = (ComboBox)Find(f, "cboRateType");
+                var term = (ComboBox)Find(f, "cboTerm");
                 var equalInstalments = (RadioButton)Find(f, "rtbRepayMethod1");
                 Assert.False(equalInstalments.Checked);
 

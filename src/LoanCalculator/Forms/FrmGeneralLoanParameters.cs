@@ -32,36 +32,34 @@ namespace LoanCalculator.Forms
         {
             try
             {
-                var o = new LoanConfiginfo();
-                o.Loan = ParameterParser.Decimal(txtLoan, 0, 100000000000);
+                var config = new LoanConfiginfo();
+                config.Loan = ParameterParser.Decimal(txtLoan, 0, 100000000000);
                 // Index 0 means a custom month count typed by the user. Any other index is a fixed
                 // term whose year count equals the index, because the combo list is built from 0
                 // to 30 in order.
-                var y = (cboRateType.SelectedIndex == 0);
-
-                if (y)
+                if (cboTerm.SelectedIndex == 0)
                 {
-                    o.Months = ParameterParser.Int(txtMonths, 1, 360);
-                    o.Year = null;
+                    config.Months = ParameterParser.Int(txtMonths, 1, 360);
+                    config.Year = null;
                 }
                 else
                 {
                     // Months is not assigned on this path, so only Year carries the term.
-                    o.Year = (cboRateType.SelectedIndex);
+                    config.Year = cboTerm.SelectedIndex;
                 }
-                o.Rate = ParameterParser.Decimal(txtRate, 0, 100);
-                var s = ParameterParser.Int(txtYear, 1900, 2200);
-                var x = ParameterParser.Int(txtMonth, 1, 12);
+                config.Rate = ParameterParser.Decimal(txtRate, 0, 100);
+                var year = ParameterParser.Int(txtYear, 1900, 2200);
+                var month = ParameterParser.Int(txtMonth, 1, 12);
                 // The start date is always the first day of the chosen month.
-                o.Date = new DateTime(s, x, 1);
+                config.Date = new DateTime(year, month, 1);
 
                 // The first radio button (等额本息) is stored as 0 and anything else as 1;
                 // LoadConfig reads the same mapping back.
-                o.RepayMethod = rtbRepayMethod1.Checked ? 0 : 1;
-                NewConfigInfo = o;
+                config.RepayMethod = rtbRepayMethod1.Checked ? 0 : 1;
+                NewConfigInfo = config;
                 // Settings are saved before the dialog closes, so a failed save leaves the dialog
                 // open.
-                CfgsHelper.Save(o, null);
+                CfgsHelper.Save(config, null);
 
                 DialogResult = DialogResult.OK;
             }
@@ -85,7 +83,7 @@ namespace LoanCalculator.Forms
             txtMonths.MaxLength = 10;
             txtRate.MaxLength = 10;
 
-            lblWish.Text = string.Empty;
+            lblCapitals.Text = string.Empty;
 
             AcceptButton = btnOK;
             CancelButton = btnCancel;
@@ -104,10 +102,10 @@ namespace LoanCalculator.Forms
             }
             // The data source must be bound before LoadConfig sets SelectedIndex, or the index has
             // no items to point at.
-            cboRateType.DataSource = years;
-            cboRateType.ValueMember = "Year";
-            cboRateType.DisplayMember = "Caption";
-            cboRateType.DropDownStyle = ComboBoxStyle.DropDownList;
+            cboTerm.DataSource = years;
+            cboTerm.ValueMember = "Year";
+            cboTerm.DisplayMember = "Caption";
+            cboTerm.DropDownStyle = ComboBoxStyle.DropDownList;
 
             //初始化数据
             if (_cfg == null)
@@ -130,11 +128,11 @@ namespace LoanCalculator.Forms
 
             // The handlers are attached only after LoadConfig, so filling the fields does not fire
             // them. Both are then run once explicitly.
-            txtLoan.TextChanged += ForeachCaculate;
-            cboRateType.SelectedIndexChanged += new EventHandler(cboRateType_SelectedIndexChanged);
+            txtLoan.TextChanged += txtLoan_TextChanged;
+            cboTerm.SelectedIndexChanged += new EventHandler(cboTerm_SelectedIndexChanged);
 
-            GetWish();
-            GetWish2();
+            ShowLoanInCapitals();
+            ShowTermMonths();
         }
 
         private void LoadConfig(LoanConfiginfo cfg)
@@ -147,23 +145,21 @@ namespace LoanCalculator.Forms
             txtMonth.Text = cfg.Date.Month.ToString();
 
             //是否为固定贷款年限
-            var y = cfg.Year.HasValue;
-
-            if (y)
+            if (cfg.Year.HasValue)
             {
                 // Year must lie between 0 and 30, or setting SelectedIndex throws.
-                cboRateType.SelectedIndex = cfg.Year.Value;
+                cboTerm.SelectedIndex = cfg.Year.Value;
                 txtMonths.Text = cfg.MonthCount.ToString();
                 txtMonths.Enabled = false;
             }
             else
             {
-                cboRateType.SelectedIndex = 0;
+                cboTerm.SelectedIndex = 0;
                 txtMonths.Text = cfg.MonthCount.ToString();
                 txtMonths.Enabled = true;
             }
-            // The box ends up showing Months. For a fixed term, GetWish2 later replaces it with
-            // years × 12.
+            // The box ends up showing Months. For a fixed term, ShowTermMonths later replaces it
+            // with years × 12.
             txtMonths.Text = cfg.Months.ToString();
 
             // A RepayMethod other than 0 or 1 clears both buttons, and OK then stores 1.
@@ -171,46 +167,44 @@ namespace LoanCalculator.Forms
             rtbRepayMethod2.Checked = cfg.RepayMethod == 1;
         }
 
-        private void ForeachCaculate(object sender, EventArgs e)
+        private void txtLoan_TextChanged(object sender, EventArgs e)
         {
-            GetWish();
+            ShowLoanInCapitals();
         }
 
-        void cboRateType_SelectedIndexChanged(object sender, EventArgs e)
+        void cboTerm_SelectedIndexChanged(object sender, EventArgs e)
         {
-            GetWish2();
+            ShowTermMonths();
         }
 
         /// <summary>
         /// 显示贷款金额的中文大写
         /// </summary>
-        private void GetWish()
+        private void ShowLoanInCapitals()
         {
-            lblWish.Text = string.Empty;
+            lblCapitals.Text = string.Empty;
 
-            decimal a;
+            decimal amount;
             // Empty, unparsable or negative input leaves the label blank, and so does a failed
             // conversion.
-            if (!decimal.TryParse(txtLoan.Text.Trim(), out a) || a < 0)
+            if (!decimal.TryParse(txtLoan.Text.Trim(), out amount) || amount < 0)
             {
                 return;
             }
             try
             {
-                var s = DaXieConvert.Instance.Execute(a, false);
-                lblWish.Text = DaXieSpirit.Utils.ToLower(s);
+                var s = DaXieConvert.Instance.Execute(amount, false);
+                lblCapitals.Text = DaXieSpirit.Utils.ToLower(s);
             }
             catch
             {
             }
         }
 
-        private void GetWish2()
+        private void ShowTermMonths()
         {
-            var y = (cboRateType.SelectedIndex == 0);
-
             //是否自定义月数
-            if (y)
+            if (cboTerm.SelectedIndex == 0)
             {
                 txtMonths.Enabled = true;
                 return;
@@ -219,7 +213,7 @@ namespace LoanCalculator.Forms
             {
                 txtMonths.Enabled = false;
                 // For example, index 30 gives 360 months.
-                txtMonths.Text = (cboRateType.SelectedIndex * 12).ToString();
+                txtMonths.Text = (cboTerm.SelectedIndex * 12).ToString();
             }
         }
 
@@ -231,10 +225,10 @@ namespace LoanCalculator.Forms
         public static decimal GetCurrentLprRate()
         {
             // Sorting newest first makes index 0 the latest entry. An empty list throws.
-            var xList = LprsConfigMgr.Get();
+            var lprs = LprsConfigMgr.Get();
             //按照时间倒序排序
-            xList.Sort((p1, p2) => p2.Date.CompareTo(p1.Date));
-            return xList[0].Rate5;
+            lprs.Sort((p1, p2) => p2.Date.CompareTo(p1.Date));
+            return lprs[0].Rate5;
         }
 
         private System.ComponentModel.IContainer components = null;
@@ -257,7 +251,7 @@ namespace LoanCalculator.Forms
         {
             this.lblRatePercent = new System.Windows.Forms.Label();
             this.lblMonth = new System.Windows.Forms.Label();
-            this.cboRateType = new System.Windows.Forms.ComboBox();
+            this.cboTerm = new System.Windows.Forms.ComboBox();
             this.txtMonths = new System.Windows.Forms.TextBox();
             this.lblRate = new System.Windows.Forms.Label();
             this.lblYear = new System.Windows.Forms.Label();
@@ -271,7 +265,7 @@ namespace LoanCalculator.Forms
             this.lblRepayMethod = new System.Windows.Forms.Label();
             this.rtbRepayMethod1 = new System.Windows.Forms.RadioButton();
             this.rtbRepayMethod2 = new System.Windows.Forms.RadioButton();
-            this.lblWish = new System.Windows.Forms.Label();
+            this.lblCapitals = new System.Windows.Forms.Label();
             this.txtYear = new System.Windows.Forms.TextBox();
             this.txtMonth = new System.Windows.Forms.TextBox();
             this.lblMonth2 = new System.Windows.Forms.Label();
@@ -300,15 +294,15 @@ namespace LoanCalculator.Forms
             this.lblMonth.TabIndex = 31;
             this.lblMonth.Text = "月";
             // 
-            // cboRateType
+            // cboTerm
             // 
-            this.cboRateType.Font = new System.Drawing.Font("微软雅黑", 12F);
-            this.cboRateType.FormattingEnabled = true;
-            this.cboRateType.Location = new System.Drawing.Point(148, 115);
-            this.cboRateType.Margin = new System.Windows.Forms.Padding(4);
-            this.cboRateType.Name = "cboRateType";
-            this.cboRateType.Size = new System.Drawing.Size(196, 24);
-            this.cboRateType.TabIndex = 1;
+            this.cboTerm.Font = new System.Drawing.Font("微软雅黑", 12F);
+            this.cboTerm.FormattingEnabled = true;
+            this.cboTerm.Location = new System.Drawing.Point(148, 115);
+            this.cboTerm.Margin = new System.Windows.Forms.Padding(4);
+            this.cboTerm.Name = "cboTerm";
+            this.cboTerm.Size = new System.Drawing.Size(196, 24);
+            this.cboTerm.TabIndex = 1;
             // 
             // txtMonths
             // 
@@ -447,15 +441,15 @@ namespace LoanCalculator.Forms
             this.rtbRepayMethod2.Text = "等额本金";
             this.rtbRepayMethod2.UseVisualStyleBackColor = true;
             // 
-            // lblWish
+            // lblCapitals
             // 
-            this.lblWish.AutoSize = true;
-            this.lblWish.ForeColor = System.Drawing.Color.Green;
-            this.lblWish.Location = new System.Drawing.Point(150, 43);
-            this.lblWish.Name = "lblWish";
-            this.lblWish.Size = new System.Drawing.Size(72, 16);
-            this.lblWish.TabIndex = 42;
-            this.lblWish.Text = "lblWish";
+            this.lblCapitals.AutoSize = true;
+            this.lblCapitals.ForeColor = System.Drawing.Color.Green;
+            this.lblCapitals.Location = new System.Drawing.Point(150, 43);
+            this.lblCapitals.Name = "lblCapitals";
+            this.lblCapitals.Size = new System.Drawing.Size(72, 16);
+            this.lblCapitals.TabIndex = 42;
+            this.lblCapitals.Text = "lblCapitals";
             // 
             // txtYear
             // 
@@ -502,7 +496,7 @@ namespace LoanCalculator.Forms
             this.Controls.Add(this.lblMonth2);
             this.Controls.Add(this.txtMonth);
             this.Controls.Add(this.txtYear);
-            this.Controls.Add(this.lblWish);
+            this.Controls.Add(this.lblCapitals);
             this.Controls.Add(this.rtbRepayMethod2);
             this.Controls.Add(this.rtbRepayMethod1);
             this.Controls.Add(this.lblRepayMethod);
@@ -511,7 +505,7 @@ namespace LoanCalculator.Forms
             this.Controls.Add(this.lblLoanUnit);
             this.Controls.Add(this.lblRatePercent);
             this.Controls.Add(this.lblMonth);
-            this.Controls.Add(this.cboRateType);
+            this.Controls.Add(this.cboTerm);
             this.Controls.Add(this.txtMonths);
             this.Controls.Add(this.lblRate);
             this.Controls.Add(this.lblYear);
@@ -537,7 +531,7 @@ namespace LoanCalculator.Forms
 
         private System.Windows.Forms.Label lblRatePercent;
         private System.Windows.Forms.Label lblMonth;
-        private System.Windows.Forms.ComboBox cboRateType;
+        private System.Windows.Forms.ComboBox cboTerm;
         private System.Windows.Forms.TextBox txtMonths;
         private System.Windows.Forms.Label lblRate;
         private System.Windows.Forms.Label lblYear;
@@ -551,7 +545,7 @@ namespace LoanCalculator.Forms
         private System.Windows.Forms.Label lblRepayMethod;
         private System.Windows.Forms.RadioButton rtbRepayMethod1;
         private System.Windows.Forms.RadioButton rtbRepayMethod2;
-        private System.Windows.Forms.Label lblWish;
+        private System.Windows.Forms.Label lblCapitals;
         private System.Windows.Forms.TextBox txtYear;
         private System.Windows.Forms.TextBox txtMonth;
         private System.Windows.Forms.Label lblMonth2;
