@@ -52,21 +52,21 @@ namespace LoanCalculator.Forms
                 RefreshlistView1(false);
             };
 
-            Dictionary<string, string> may = new Dictionary<string, string>();
+            Dictionary<string, string> links = new Dictionary<string, string>();
 
             #region 注意不要破坏格式
-            may.Add("中国人民银行", "http://www.pbc.gov.cn/zhengcehuobisi/125207/125213/125431/index.html");
-            may.Add("中国人民银行,调解公示", "http://light.pbc.gov.cn/tatg/index.html");
-            may.Add("最低存贷款利率调整", "http://www.pbc.gov.cn/zhengcehuobisi/125207/125213/2365752/index.html");
+            links.Add("中国人民银行", "http://www.pbc.gov.cn/zhengcehuobisi/125207/125213/125431/index.html");
+            links.Add("中国人民银行,调解公示", "http://light.pbc.gov.cn/tatg/index.html");
+            links.Add("最低存贷款利率调整", "http://www.pbc.gov.cn/zhengcehuobisi/125207/125213/2365752/index.html");
             #endregion
 
-            foreach (var item in may.Keys)
+            foreach (var item in links.Keys)
             {
                 #region 注意不要破坏格式
                 ToolStripMenuItem tsm = new ToolStripMenuItem();
                 tsm.Text = item;
                 // url is a new local on each pass, so each menu item's handler opens its own link.
-                string url = may[item];
+                string url = links[item];
 
                 toolStripDropDownButton1.DropDownItems.Add(tsm);
 
@@ -239,18 +239,18 @@ namespace LoanCalculator.Forms
                 // Sources are tried in random order and the loop stops at the first one that
                 // saves.
                 Common.Shuffle<string>(data);
-                var s = false;
+                var saved = false;
 
                 foreach (var item in data)
                 {
-                    if (Check(item))
+                    if (SaveFromSource(item))
                     {
-                        s = true;
+                        saved = true;
                         break;
                     }
                 }
 
-                if (s)
+                if (saved)
                 {
                     RefreshlistView1(true);
                     MessageBox.Show("更新成功！", "提示", MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -275,12 +275,10 @@ namespace LoanCalculator.Forms
             }
         }
 
-        static bool Check(object obj)
+        static bool SaveFromSource(string url)
         {
             try
             {
-                string url = (string)obj;
-
                 int y;
                 int m;
                 int d;

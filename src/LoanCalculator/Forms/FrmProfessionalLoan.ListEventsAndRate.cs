@@ -25,7 +25,7 @@ namespace LoanCalculator.Forms
             int loanYears = loanMonths / 12;
             int loanRemainMonths = loanMonths % 12;
 
-            decimal sumRepay = 0, SumInterest = 0;
+            decimal sumRepay = 0, sumInterest = 0;
             foreach (ListViewItem lvi in lvMonths.Items)
             {
                 // Relies on Items enumerating in index order: sums rows 0 through the selected row
@@ -41,18 +41,18 @@ namespace LoanCalculator.Forms
                 // total never includes it.
                 if (payPlanInfo.PrepayAmount != null)
                     sumRepay += payPlanInfo.PrepayAmount.Value;
-                SumInterest += payPlanInfo.Interest;
+                sumInterest += payPlanInfo.Interest;
             }
 
             toolStripStatusLabel7.Text = "【贷款概况】期限：" + loanMonths.ToString("0") + "个月(" +
                                   string.Format("{0}年零{1}月)", loanYears, loanRemainMonths) +
                                   "；本息和：" + sumRepay.ToString() +
-                                  "元；利息和：" + SumInterest.ToString() +
+                                  "元；利息和：" + sumInterest.ToString() +
                                   "元";
         }
 
         // 双击行触发导出
-        private void LvMonthlyDetail_MouseDoubleClick(object sender, MouseEventArgs e)
+        private void LvMonths_MouseDoubleClick(object sender, MouseEventArgs e)
         {
             ListViewItem lvi = lvMonths.GetItemAt(e.X, e.Y);
             // Double-clicking empty space below the rows does nothing.
@@ -62,7 +62,7 @@ namespace LoanCalculator.Forms
         }
 
         // Ctrl+A 全选功能
-        private void LvMonthlyDetail_KeyDown(object sender, KeyEventArgs e)
+        private void LvMonths_KeyDown(object sender, KeyEventArgs e)
         {
             if (e.Control && e.KeyCode == Keys.A)
             {
@@ -118,7 +118,7 @@ namespace LoanCalculator.Forms
         }
 
         // 回车键触发导出
-        private void LvMonthlyDetail_EnterKeyDown(object sender, KeyEventArgs e)
+        private void LvMonths_KeyUp(object sender, KeyEventArgs e)
         {
             if (lvMonths.SelectedItems.Count == 0)
                 return;

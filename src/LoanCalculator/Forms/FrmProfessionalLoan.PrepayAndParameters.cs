@@ -30,8 +30,8 @@ namespace LoanCalculator.Forms
             // Captured before any rows are removed. Each rebuilt row looks up its month here by
             // first-of-month key, so that month must already exist in the old schedule or the
             // lookup throws.
-            var dicIntegerDate = ExtractRatesFromListView(lvMonths);
-            var dicRemark = ExtractRemarksFromListView(lvMonths);
+            var rates = ExtractRatesFromListView(lvMonths);
+            var remarks = ExtractRemarksFromListView(lvMonths);
 
             // Deletes from the end so lower indexes stay valid. The selected month itself is kept.
             for (int j = lvMonths.Items.Count - 1; j > item.Index; j--)
@@ -103,38 +103,38 @@ namespace LoanCalculator.Forms
             mpi.RemainMonthsAP = list.Count;
             item.Tag = mpi;
 
-            ListViewItem isFixItem = null;
+            ListViewItem sameRateItem = null;
             foreach (var m in list)
             {
-                MonthlyPaymentInfo i = new MonthlyPaymentInfo();
+                MonthlyPaymentInfo info = new MonthlyPaymentInfo();
                 // Numbered on from the selected month.
-                i.Index = mpi.Index + m.Index;
-                i.RemainMonths = m.MonthsLeft;
-                i.RepayMethod = m.RepayMethod;
-                i.Date = m.Date;
+                info.Index = mpi.Index + m.Index;
+                info.RemainMonths = m.MonthsLeft;
+                info.RepayMethod = m.RepayMethod;
+                info.Date = m.Date;
                 // The key is built from year and month only, so the day of m.Date does not affect
                 // the lookup.
-                i.Rate = dicIntegerDate[new DateTime(m.Date.Year, m.Date.Month, 1)];
-                i.Payment = m.Payment;
-                i.Capital = m.Capital;
-                i.Interest = m.Interest;
-                i.RemainCapital = m.CapitalLeft;
+                info.Rate = rates[new DateTime(m.Date.Year, m.Date.Month, 1)];
+                info.Payment = m.Payment;
+                info.Capital = m.Capital;
+                info.Interest = m.Interest;
+                info.RemainCapital = m.CapitalLeft;
 
-                ListViewItem item1 = AddLVItem(i, lvMonths);
+                ListViewItem newItem = AddLVItem(info, lvMonths);
                 // Scrolls to the first new row whose monthly rate matches the selected row's rate.
-                if (isFixItem == null && i.Rate == mpi.Rate)
+                if (sameRateItem == null && info.Rate == mpi.Rate)
                 {
-                    isFixItem = item1;
+                    sameRateItem = newItem;
                 }
             }
 
-            if (isFixItem != null)
+            if (sameRateItem != null)
             {
-                isFixItem.EnsureVisible();
+                sameRateItem.EnsureVisible();
             }
 
             // Remarks are reapplied from the saved copy because the rebuilt rows are new items.
-            ApplyRemarksForListView(lvMonths, dicRemark);
+            ApplyRemarksForListView(lvMonths, remarks);
             lvMonths.EndUpdate();
             SaveScheme(null);
 
@@ -143,12 +143,12 @@ namespace LoanCalculator.Forms
             string prepayType = mpi.PrepayPlan;
             int count = lvMonths.Items.Count;
             decimal interest = calculateTotalInterest(lvMonths);
-            decimal v = countBefore - count;
-            decimal m1 = interestBefore - interest;
+            decimal monthsShortened = countBefore - count;
+            decimal interestLess = interestBefore - interest;
             UpdateInterestSummary(lvMonths, toolStripStatusLabel1);
 
-            FrmSetPrepaySummary fs1 = new FrmSetPrepaySummary(prepayDate, prepayAmount, prepayType, m1, v);
-            fs1.ShowDialog();
+            FrmSetPrepaySummary summary = new FrmSetPrepaySummary(prepayDate, prepayAmount, prepayType, interestLess, monthsShortened);
+            summary.ShowDialog();
         }
 
         /// <summary>

@@ -191,10 +191,10 @@ namespace LoanCalculator.Forms
             this.UpdateListViewColumnWidths();
 
             this.lvMonths.Resize += new EventHandler(this.LvMonths_Resize);
-            this.lvMonths.MouseDoubleClick += new MouseEventHandler(this.LvMonthlyDetail_MouseDoubleClick);
+            this.lvMonths.MouseDoubleClick += new MouseEventHandler(this.LvMonths_MouseDoubleClick);
             // Lets the form see key presses before the focused control does.
             this.KeyPreview = true;
-            this.lvMonths.KeyDown += new KeyEventHandler(this.LvMonthlyDetail_KeyDown);
+            this.lvMonths.KeyDown += new KeyEventHandler(this.LvMonths_KeyDown);
 
             #region 右键功能区
 
@@ -214,7 +214,7 @@ namespace LoanCalculator.Forms
 
             #endregion
 
-            this.lvMonths.KeyUp += new KeyEventHandler(this.LvMonthlyDetail_EnterKeyDown);
+            this.lvMonths.KeyUp += new KeyEventHandler(this.LvMonths_KeyUp);
         }
 
         #endregion

@@ -14,11 +14,11 @@ namespace LoanCalculator.Core.Calculates
         {
             FeeDetailOfNewH fd = new FeeDetailOfNewH();
             //契税
-            calc_tax_ballot(fd, count, area, price);
+            CalcQiShui(fd, count, area, price);
 
             // The fund rate is chosen by kind, while the deed tax above uses count. Any kind other
             // than 1 or 2 gets the 85 per m² rate.
-            calc_qf_gy(fd, kind, area);
+            CalcFund(fd, kind, area);
 
             //印花服金额
             fd.PrintTax = 0.0005 * price;
@@ -32,9 +32,9 @@ namespace LoanCalculator.Core.Calculates
         /// <summary>
         /// 住房维修基金=建筑面积*每平米单价（1：50，2：70，其他：85）
         /// </summary>
-        static void calc_qf_gy(FeeDetailOfNewH fd, int count, double area)
+        static void CalcFund(FeeDetailOfNewH fd, int kind, double area)
         {
-            switch (count)
+            switch (kind)
             {
                 case 1:
                     fd.Fund = area * 50;
@@ -55,7 +55,7 @@ namespace LoanCalculator.Core.Calculates
         /// <param name="count"></param>
         /// <param name="area"></param>
         /// <param name="price"></param>
-        static void calc_tax_ballot(FeeDetailOfNewH fd, int count, double area, double price)
+        static void CalcQiShui(FeeDetailOfNewH fd, int count, double area, double price)
         {
             // A count other than 1, 2 or 3 sets nothing, so the deed tax stays 0 in the total.
             switch (count)

@@ -25,10 +25,10 @@ namespace LoanCalculator.Core.Download
             DateTime date, string fn)
         {
             // XSSF produces the .xlsx format, so fn should carry a matching extension.
-            var taskedApp = new NPOI.XSSF.UserModel.XSSFWorkbook();
-            CellStyles cellStyles = new CellStyles(taskedApp);
+            var workbook = new NPOI.XSSF.UserModel.XSSFWorkbook();
+            CellStyles cellStyles = new CellStyles(workbook);
 
-            NPOI.SS.UserModel.ISheet sheet = taskedApp.CreateSheet("贷款计算器");
+            NPOI.SS.UserModel.ISheet sheet = workbook.CreateSheet("贷款计算器");
 
             int rowIndex = 0;
 
@@ -39,11 +39,11 @@ namespace LoanCalculator.Core.Download
             crateLoanDetailInfo(cellStyles, repayMethod, loan, months, rate, date, sheet, rowIndex);
 
             // FileMode.Create overwrites an existing file at fn.
-            using (var file_stream = new System.IO.FileStream(fn, System.IO.FileMode.Create, System.IO.FileAccess.Write)) {
-                taskedApp.Write(file_stream);
+            using (var fileStream = new System.IO.FileStream(fn, System.IO.FileMode.Create, System.IO.FileAccess.Write)) {
+                workbook.Write(fileStream);
             }
             // The workbook is written before it is closed; after Close it can no longer be saved.
-            taskedApp.Close();
+            workbook.Close();
 
             GC.Collect();
 
@@ -124,13 +124,13 @@ namespace LoanCalculator.Core.Download
             else
                 loanCalc = new LoanCalculator.Core.Calculates.BenJinLord();
 
-            var lms = loanCalc.GetLoanMonthlyDetails(loan, months, rate, date);
+            var details = loanCalc.GetLoanMonthlyDetails(loan, months, rate, date);
 
             int j = 0;
 
             // If the calculator returns no instalments, the sheet holds only the five summary
             // rows.
-            foreach (var item in lms)
+            foreach (var item in details)
             {
                 // Blocks are counted every 12 instalments from the first one, not by calendar
                 // year, so a block can span two years; the caption shows the year of the block's

@@ -20,18 +20,16 @@ namespace LoanCalculator.Core.Download
         public static string Create(int repayMethod, decimal loan, decimal payment, decimal rate, DateTime date)
         {
             // 创建Excel Workbook和Sheet
-            XSSFWorkbook myworkbook = new XSSFWorkbook();
-            CellStyles cellStyles = new CellStyles(myworkbook);
+            XSSFWorkbook workbook = new XSSFWorkbook();
+            CellStyles cellStyles = new CellStyles(workbook);
 
-            ISheet sheet = myworkbook.CreateSheet("贷款计算结果");
+            ISheet sheet = workbook.CreateSheet("贷款计算结果");
             int rowIndex = 0;
 
             // 处理月度详情
             List<MonthlyDetail> monthlyDetails;
             // Only a repayMethod of 0 uses BenXiCalc; every other value uses BenJinCalc.
-            bool byPayment = repayMethod == 0;
-            int rowCount = 0;
-            if (byPayment)
+            if (repayMethod == 0)
             {
                 monthlyDetails = BenXiCalc.GetMonthlyDetails(loan, payment, rate, date);
             }
@@ -40,7 +38,7 @@ namespace LoanCalculator.Core.Download
                 monthlyDetails = BenJinCalc.GetMonthlyDetails(loan, payment, rate, date);
             }
             // The number of monthly rows doubles as the loan term in months for the info block.
-            rowCount = monthlyDetails.Count;
+            int rowCount = monthlyDetails.Count;
 
             // 设置计算参数
             crateLoanInfo(cellStyles, repayMethod, loan, payment, rowCount, rate, sheet, ref rowIndex);
@@ -66,9 +64,9 @@ namespace LoanCalculator.Core.Download
             // FileMode.Create overwrites a file that already has the same name.
             using (FileStream fileStream = new FileStream(filePath, FileMode.Create, FileAccess.Write))
             {
-                myworkbook.Write(fileStream);
+                workbook.Write(fileStream);
             }
-            myworkbook.Close();
+            workbook.Close();
             GC.Collect();
 
             return filePath;

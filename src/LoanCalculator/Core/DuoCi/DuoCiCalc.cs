@@ -35,7 +35,7 @@ namespace LoanCalculator.Core.DuoCi
             // of the list shapes the result.
             foreach (var item in prepayList)
             {
-                detailsUntilPrepay = NewMethod(rate, repayMethod, detailsUntilPrepay, item);
+                detailsUntilPrepay = ApplyPrepay(rate, repayMethod, detailsUntilPrepay, item);
             }
             result.MonthlyDetails = detailsUntilPrepay;
             decimal interest = 0m;
@@ -54,7 +54,7 @@ namespace LoanCalculator.Core.DuoCi
         /// and everything after is replaced by the recomputed remainder. A prepayment in no
         /// instalment's month leaves the schedule as it is.
         /// </summary>
-        private static List<MonthlyDetail> NewMethod(decimal rate, int repayMethod, List<MonthlyDetail> detailsUntilPrepay, PrepayInfo item)
+        private static List<MonthlyDetail> ApplyPrepay(decimal rate, int repayMethod, List<MonthlyDetail> detailsUntilPrepay, PrepayInfo item)
         {
             List<MonthlyDetail> list = new List<MonthlyDetail>();
             for (int i = 0; i < detailsUntilPrepay.Count; i++)

@@ -206,9 +206,9 @@ public class PrepayArgsParser
 
                 string monthStr = match.Groups[0].Value.Trim();
                 month = int.Parse(monthStr);
-                bool isContains3 = tmp.Contains(pJt6a2pbMVdOYNbSio.WvbI7wbewf7QPkbiTx.jSPpdD7orY(2174));
+                bool inYears = tmp.Contains(pJt6a2pbMVdOYNbSio.WvbI7wbewf7QPkbiTx.jSPpdD7orY(2174));
                 // With the marker the count is multiplied by 12, so 30 becomes 360 months.
-                if (isContains3)
+                if (inYears)
                     month *= 12;
 
                 isNotContains = false;
@@ -247,9 +247,9 @@ public class PrepayArgsParser
 
                 string loanStr = match.Groups[0].Value.Trim();
                 loan = decimal.Parse(loanStr);
-                bool isContains3 = tmp.Contains(pJt6a2pbMVdOYNbSio.WvbI7wbewf7QPkbiTx.jSPpdD7orY(508));
+                bool inTenThousands = tmp.Contains(pJt6a2pbMVdOYNbSio.WvbI7wbewf7QPkbiTx.jSPpdD7orY(508));
                 // With the marker the amount is multiplied by 10000, so 120 becomes 1200000.
-                if (isContains3)
+                if (inTenThousands)
                     loan *= 10000;
 
                 isNotContains = false;
