@@ -60,14 +60,14 @@ namespace FDJSQ2026.Model
             int[] bits = Decimal.GetBits(a);
             // The decimal's scale, meaning the stored digits after the point with trailing zeros
             // kept: 5.10m gives 2, 5.125m gives 3.
-            int num = ((bits[3] >> 16) & 0x7F);
-            if (num < 2)
+            int scale = (bits[3] >> 16) & 0x7F;
+            if (scale < 2)
             {
-                num = 2;
+                scale = 2;
             }
             // At least two decimals, each followed by a tab. Rate1 4.9 and Rate2 5.125 give
             // "4.90\t~5.125\t".
-            string text = a.ToString("F" + num.ToString()) + "\t";
+            string text = a.ToString("F" + scale.ToString()) + "\t";
             return text;
         }
     }

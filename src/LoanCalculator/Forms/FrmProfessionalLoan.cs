@@ -335,9 +335,7 @@ namespace LoanCalculator.Forms
         private static void UpdateMonthItem(ListViewItem item)
         {
             LoanCalculator.Model.MonthlyPaymentInfo paymentInfo = item.Tag as MonthlyPaymentInfo;
-            if (paymentInfo.Index != 0)
-            { }
-            else
+            if (paymentInfo.Index == 0)
             {
                 SetLVItem(item, paymentInfo);
             }

@@ -251,17 +251,11 @@ namespace LoanCalculator.Utils
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static void ControlsDisabled(Form frm)
 		{
-			IEnumerator ie = frm.Controls.GetEnumerator();
 			// Only the form's direct children are touched; nested controls follow their
 			// container's Enabled state.
-			while (ie.MoveNext())
+			foreach (Control ctl in frm.Controls)
 			{
-				Control ctl = (Control)ie.Current;
 				ctl.Enabled = false;
-			}
-			if (ie is IDisposable)
-			{
-				((IDisposable)ie).Dispose();
 			}
 			frm.Cursor = Cursors.WaitCursor;
 		}
@@ -280,15 +274,9 @@ namespace LoanCalculator.Utils
 			}
 			finally
 			{
-				IEnumerator ie = frm.Controls.GetEnumerator();
-				while (ie.MoveNext())
+				foreach (Control ctl in frm.Controls)
 				{
-					Control ctl = (Control)ie.Current;
 					ctl.Enabled = true;
-				}
-				if (ie is IDisposable)
-				{
-					((IDisposable)ie).Dispose();
 				}
 				frm.Cursor = Cursors.Default;
 			}

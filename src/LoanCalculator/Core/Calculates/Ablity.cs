@@ -15,19 +15,19 @@ public class Ablity
     {
         // The annual percent becomes a monthly fraction, so 4.8 gives 0.004.
         var monthRate = (rate / 100m) / 12m;
-        decimal amountDevide = 0;
+        decimal amount = 0;
         // Only 0 selects equal installment; any other value selects equal principal.
         var isEqualRepay = repayMethod == 0;
 
         if (isEqualRepay)
         {
-            amountDevide = CalcEqualInstallment(payment, month, monthRate);
+            amount = CalcEqualInstallment(payment, month, monthRate);
         }
         else
         {
-            amountDevide = CalcEqualPrincipal(payment, month, monthRate);
+            amount = CalcEqualPrincipal(payment, month, monthRate);
         }
-        return amountDevide;
+        return amount;
     }
 
 
