@@ -3,7 +3,6 @@ using LoanCalculator.Core.Model;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
-using System.Linq;
 using System.Web;
 using System.Web.Services;
 
